@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class NoAdsMessage : MonoBehaviour {
+
+    /// <summary>
+    /// The flag is saved on the first showing, so the message appears only once across sessions.
+    /// Later the parent is hidden at start.
+    /// </summary>
+    void Start () {
+        if (PlayerPrefs.GetInt(PlayerPrefsKeys.AlreadyShowedNoAdsMessage.ToString(), 0) == 0) {
+            PlayerPrefs.SetInt(PlayerPrefsKeys.AlreadyShowedNoAdsMessage.ToString(), 1);
+            PlayerPrefs.Save();
+        } else {
+            Globals.Instance().ToggleChildren(false, transform.parent);
+        }
+    }
+    
+    /// <summary>
+    /// Hides the parent, which holds the whole notice.
+    /// </summary>
+    public void CloseMessage () {
+        Globals.Instance().ToggleChildren(false, transform.parent);
+    }
+}

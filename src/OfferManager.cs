@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class OfferManager : MonoBehaviour {
+    
+    void Start () {
+	
+    }
+    
+    
+    void Update () {
+	
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class OfflineAd : MonoBehaviour {
+		
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	public void Enable(string data) {
+		// Persists ShowOfflineAd as 1 and saves at once; Disable stores 0.
+		PlayerPrefs.SetInt(PlayerPrefsKeys.ShowOfflineAd.ToString(), 1);
+		PlayerPrefs.Save();
+	}
+	
+	public void Disable(string data) {		
+		PlayerPrefs.SetInt(PlayerPrefsKeys.ShowOfflineAd.ToString(), 0);
+		PlayerPrefs.Save();
+	}
+}
