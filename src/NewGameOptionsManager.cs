@@ -71,7 +71,7 @@ public class NewGameOptionsManager : MonoBehaviour {
 		_firstClicked2 = _firstClicked3 = _firstClicked4 = _firstClicked5 = _firstClicked6 = true;
 
 		_totalPlayers = 1;
-		Globals.Instance().BCFAdsRegisterInstall();
+		Globals.Instance().BRAVERIAAdsRegisterInstall();
 	}
 
 	void Update() {

@@ -19,7 +19,7 @@ public class NewStoreSceneManager : StoreSceneManager {
     public SpriteText goldenPinPrice;
     
     void Start () {
-        AchievementsManager.Instance.UnlockCreditsAchievement();
+        AchievementsManager.Instance.UnlockStoreAchievement();
         
         _initialized = false;
         // Music is started only when silent, so entering the store does not restart the current

@@ -624,6 +624,51 @@ public class SoundManager : MonoBehaviour
 
     void AddSoundNamesInHashmap()
     {
+        // Each clip is loaded by name from Resources/Sounds; the collider scripts' clips are named after
+        // their script (pinSoundA is PinColliderScript.soundA).
+        gutterSound1 = (AudioClip)Resources.Load("Sounds/gutterSound1", typeof(AudioClip));
+        gutterSound2 = (AudioClip)Resources.Load("Sounds/gutterSound2", typeof(AudioClip));
+        fastSound = (AudioClip)Resources.Load("Sounds/fastSound", typeof(AudioClip));
+        slowSound = (AudioClip)Resources.Load("Sounds/slowSound", typeof(AudioClip));
+        strikeSound1 = (AudioClip)Resources.Load("Sounds/strikeSound1", typeof(AudioClip));
+        strikeSound2 = (AudioClip)Resources.Load("Sounds/strikeSound2", typeof(AudioClip));
+        strikeSound3 = (AudioClip)Resources.Load("Sounds/strikeSound3", typeof(AudioClip));
+        strikeSound4 = (AudioClip)Resources.Load("Sounds/strikeSound4", typeof(AudioClip));
+        strikeCrowdSound1 = (AudioClip)Resources.Load("Sounds/strikeCrowdSound1", typeof(AudioClip));
+        strikeCrowdSound2 = (AudioClip)Resources.Load("Sounds/strikeCrowdSound2", typeof(AudioClip));
+        spareSound = (AudioClip)Resources.Load("Sounds/spareSound", typeof(AudioClip));
+        spareCrowdSound1 = (AudioClip)Resources.Load("Sounds/spareCrowdSound1", typeof(AudioClip));
+        spareCrowdSound2 = (AudioClip)Resources.Load("Sounds/spareCrowdSound2", typeof(AudioClip));
+        impactSound1 = (AudioClip)Resources.Load("Sounds/impactSound1", typeof(AudioClip));
+        impactSound2 = (AudioClip)Resources.Load("Sounds/impactSound2", typeof(AudioClip));
+        impactSound3 = (AudioClip)Resources.Load("Sounds/impactSound3", typeof(AudioClip));
+        impactSound4 = (AudioClip)Resources.Load("Sounds/impactSound4", typeof(AudioClip));
+        buttonGoSound = (AudioClip)Resources.Load("Sounds/buttonGoSound", typeof(AudioClip));
+        buttonBackSound = (AudioClip)Resources.Load("Sounds/buttonBackSound", typeof(AudioClip));
+        buttonGenericSound = (AudioClip)Resources.Load("Sounds/buttonGenericSound", typeof(AudioClip));
+        gameEndSound = (AudioClip)Resources.Load("Sounds/gameEndSound", typeof(AudioClip));
+        voiceSpare1 = (AudioClip)Resources.Load("Sounds/voiceSpare1", typeof(AudioClip));
+        voiceSpare2 = (AudioClip)Resources.Load("Sounds/voiceSpare2", typeof(AudioClip));
+        voiceSplit = (AudioClip)Resources.Load("Sounds/voiceSplit", typeof(AudioClip));
+        voiceStrike1 = (AudioClip)Resources.Load("Sounds/voiceStrike1", typeof(AudioClip));
+        voiceStrike2 = (AudioClip)Resources.Load("Sounds/voiceStrike2", typeof(AudioClip));
+        voiceStrike3 = (AudioClip)Resources.Load("Sounds/voiceStrike3", typeof(AudioClip));
+        bgMusic1 = (AudioClip)Resources.Load("Sounds/bgMusic1", typeof(AudioClip));
+        bgMusic2 = (AudioClip)Resources.Load("Sounds/bgMusic2", typeof(AudioClip));
+        bgMusic3 = (AudioClip)Resources.Load("Sounds/bgMusic3", typeof(AudioClip));
+        bgMusic4 = (AudioClip)Resources.Load("Sounds/bgMusic4", typeof(AudioClip));
+        bgMusic5 = (AudioClip)Resources.Load("Sounds/bgMusic5", typeof(AudioClip));
+        bgMusic6 = (AudioClip)Resources.Load("Sounds/bgMusic6", typeof(AudioClip));
+        bgMusic7 = (AudioClip)Resources.Load("Sounds/bgMusic7", typeof(AudioClip));
+        bgMusic8 = (AudioClip)Resources.Load("Sounds/bgMusic8", typeof(AudioClip));
+        bgMusic9 = (AudioClip)Resources.Load("Sounds/bgMusic9", typeof(AudioClip));
+        PinColliderScript.soundA = (AudioClip)Resources.Load("Sounds/pinSoundA", typeof(AudioClip));
+        PinColliderScript.soundB = (AudioClip)Resources.Load("Sounds/pinSoundB", typeof(AudioClip));
+        PinColliderScript.soundC = (AudioClip)Resources.Load("Sounds/pinSoundC", typeof(AudioClip));
+        PitColliderScript.soundA = (AudioClip)Resources.Load("Sounds/pitSoundA", typeof(AudioClip));
+        PitColliderScript.soundB = (AudioClip)Resources.Load("Sounds/pitSoundB", typeof(AudioClip));
+        GutterColiderScript.soundA = (AudioClip)Resources.Load("Sounds/gutterSoundA", typeof(AudioClip));
+        GutterColiderScript.soundB = (AudioClip)Resources.Load("Sounds/gutterSoundB", typeof(AudioClip));
     }
 
     bool IsPlayingSpareOrStrikeSound()

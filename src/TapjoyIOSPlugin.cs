@@ -142,6 +142,21 @@ public enum PlayerPrefsKeys
 	AlreadyShowedNoAdsMessage
 }
 
+public enum PlayerPrefsIntValues
+{
+	False,
+	True
+}
+
+/// <summary>
+/// The states of a two-state UIStateToggleBtn, as ints so they can be case labels.
+/// </summary>
+public static class UIState
+{
+	public const int ON = 0;
+	public const int OFF = 1;
+}
+
 public enum SwipeDirection
 {
 	SWIPE_RIGHT,
