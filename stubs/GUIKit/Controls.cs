@@ -11,12 +11,15 @@ public delegate void UIValueChangedDelegate(IUIObject obj);
 public abstract class UIControl : AutoSpriteBase, IUIObject {
     public MonoBehaviour scriptWithMethodToInvoke;
     public string methodToInvoke = "";
+    // As the kit's "when to invoke": true calls the method on the press, before the tap steps the control.
+    public bool invokeOnPress;
 
     // A hidden or inactive control ignores the tap.
     public void Tap() {
         if (IsHidden() || !gameObject.active) return;
+        if (invokeOnPress) InvokeMethod();
         OnTap();
-        InvokeMethod();
+        if (!invokeOnPress) InvokeMethod();
     }
 
     protected virtual void OnTap() { }

@@ -199,6 +199,8 @@ public static class Host {
     public static void PressKey(KeyCode key) { Input.pendingKeys.Add(key); }
     public static void ResetPlayerPrefs() { PlayerPrefs.Forget(); }
     public static IEnumerable<GameObject> Objects { get { return World.objects.Where(g => !g.destroyed).ToArray(); } }
+    // Turns a built object tree into an asset template (a prefab): it leaves the scene, and only Instantiate copies it.
+    public static GameObject Prefab(GameObject go) { World.MakeAsset(go); return go; }
 
     // Destroys every object (no messages sent), and puts time, input and the records back to the start.
     public static void Reset() {
@@ -362,6 +364,14 @@ static class World {
             c.go.components.Remove(c);
             c.destroyed = true;
         } else o.destroyed = true;
+    }
+
+    internal static void MakeAsset(GameObject go) {
+        foreach (var g in Tree(go)) {
+            g.inScene = false;
+            objects.Remove(g);
+            batch?.RemoveAll(b => b.go == g);
+        }
     }
 
     internal static void MarkDead(GameObject go) {
