@@ -10,7 +10,7 @@ using UnityEngine;
 public static class Play {
     public const float Step = 1f / 30;
     public const string Commands =
-        "tap NAME            tap the control NAME (a button, toggle or radio button)\n" +
+        "tap NAME            tap the control NAME (a button, toggle or radio button); PARENT/NAME picks one by its parent\n" +
         "tap                 tap the screen (a finger down and up at its centre)\n" +
         "type NAME TEXT      type TEXT into the text field NAME\n" +
         "escape              press the back key\n" +
@@ -38,8 +38,13 @@ public static class Play {
         Frames(0.5f);
     }
 
+    // A scene loaded on the last of these frames gets one more, so its scripts have started before the next input.
     public static void Frames(float seconds) {
-        for (int i = Math.Max(1, (int)Math.Round(seconds / Step)); i > 0; i--) Host.Frame(Step);
+        for (int i = Math.Max(1, (int)Math.Round(seconds / Step)); i > 0; i--) {
+            string scene = Application.loadedLevelName;
+            Host.Frame(Step);
+            if (i == 1 && scene != Application.loadedLevelName) i++;
+        }
     }
 
     // Runs one command line; returns what it prints.
@@ -50,7 +55,8 @@ public static class Play {
             case "tap" when w.Length == 1:
                 return Run("down 240 400") + Run("up");
             case "tap":
-                UIControl control = Host.Objects.Where(g => g.name == w[1] && g.activeInHierarchy)
+                GameObject byPath = w[1].Contains('/') ? GameObject.Find(w[1]) : null;   // PARENT/NAME picks one of same-named controls
+                UIControl control = Host.Objects.Where(g => (g.name == w[1] || g == byPath) && g.activeInHierarchy)
                     .Select(g => g.GetComponent<UIControl>()).FirstOrDefault(c => c != null && !c.IsHidden());
                 if (control == null) return "no control " + w[1] + " on screen\n";
                 control.Tap();
@@ -143,14 +149,15 @@ public static class Play {
     // since the last show.
     static string Show() {
         var s = new StringBuilder("[" + Application.loadedLevelName + "]\n");
-        foreach (GameObject g in Host.Objects.Where(g => g.activeInHierarchy)) {
-            SpriteText text = g.GetComponent<SpriteText>();
-            if (text != null && !text.IsHidden() && text.Text.Trim().Length > 0)
-                s.Append("  " + g.name + ": " + string.Join(" / ", text.Text.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0)) + "\n");
-        }
+        // Repeated lines (a shelf of prices) print once with their count.
+        var texts = Host.Objects.Where(g => g.activeInHierarchy && g.GetComponent<SpriteText>() is SpriteText t && !t.IsHidden() && t.Text.Trim().Length > 0)
+            .Select(g => g.name + ": " + string.Join(" / ", g.GetComponent<SpriteText>().Text.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0)));
+        foreach (var line in texts.GroupBy(l => l))
+            s.Append("  " + line.Key + (line.Count() > 1 ? " (x" + line.Count() + ")" : "") + "\n");
         var controls = Host.Objects.Where(g => g.activeInHierarchy && g.GetComponent<UIControl>() is UIControl c && !c.IsHidden())
-            .Select(g => g.name).Distinct().ToList();
+            .Select(g => g.name + State(g.GetComponent<UIControl>())).Distinct().ToList();
         if (controls.Count > 0) s.Append("  controls: " + string.Join(", ", controls) + "\n");
+        if (AudioListener.volume == 0) s.Append("  sound: muted\n");
         if (AlertDialogFacade.Instance.IsOpen)
             s.Append("  dialog: " + AlertDialogFacade.Instance.Title + " " + AlertDialogFacade.Instance.Message + " (answer YES, NO or LATER)\n");
         New(s, "achievements unlocked", OpenFeintFacade.Achievements.Select(a => Enum.GetName(typeof(AchievementIDs), a) ?? a.ToString()).ToList());
@@ -162,6 +169,11 @@ public static class Play {
         s.Append("  banner: AdMob " + (AdMobFacade.Instance.Visible ? "shown" : "hidden") + ", iAd " + (iAdFacade.Instance.Visible ? "shown" : "hidden") +
                  (TapJoy.WallOpen ? "; offer wall open" : "") + "\n");
         return s.ToString();
+    }
+
+    // A toggle's state number, and which radio button is chosen.
+    static string State(UIControl c) {
+        return c is UIStateToggleBtn t ? " (state " + t.StateNum + ")" : c is UIRadioBtn r && r.Value ? " (chosen)" : "";
     }
 
     static void New<T>(StringBuilder s, string what, List<T> all) {

@@ -29,6 +29,9 @@ public static class Scenes {
             case "New_Store_Scene_Alrerix":
                 Store.Scene();
                 break;
+            case "Store_Scene":   // the older store page (StoreSceneManager on its own)
+                Store.OlderPage();
+                break;
             default:
                 Debug.LogError("No scene named " + name);
                 break;

@@ -132,7 +132,10 @@ public class GameManager : MonoBehaviour {
 	private void Throwing() {
 		_throwInput.Update();
 		_ballSwinger.ballSpeed = _throwInput.Velocity();
-		_ballSwinger.BallSwinging();
+		// Once the swing is done the swinger would read the input again, so it runs only while descending.
+		if (_ballSwinger.getState() == BallSwinger.BallSwingState.Descending) {
+			_ballSwinger.BallSwinging();
+		}
 
 		if (_throwInput.HasFinished()) {
 			Vector3 spin = _throwInput.Effect();
@@ -182,6 +185,7 @@ public class GameManager : MonoBehaviour {
 		ratingDialog.CheckToShowRateDialog();
 
 		scoreManager.ShowScoreWithoutButtons();
+		Globals.Instance().ToggleChildren(true, scoreManager.pauseButton);
 		CurrentState = GameState.Waiting;
 	}
 

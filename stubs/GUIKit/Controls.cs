@@ -30,7 +30,10 @@ public abstract class UIControl : AutoSpriteBase, IUIObject {
         const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         for (System.Type t = scriptWithMethodToInvoke.GetType(); t != null; t = t.BaseType) {
             MethodInfo m = t.GetMethod(methodToInvoke, flags, null, System.Type.EmptyTypes, null);
-            if (m != null) { m.Invoke(scriptWithMethodToInvoke, null); return; }
+            if (m == null) continue;
+            // As in the engine, an exception in the script is logged and the game goes on.
+            try { m.Invoke(scriptWithMethodToInvoke, null); } catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
+            return;
         }
         Debug.LogWarning(name + ": " + scriptWithMethodToInvoke.GetType().Name + " has no method " + methodToInvoke + "()");
     }

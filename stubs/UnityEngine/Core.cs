@@ -83,15 +83,16 @@ public sealed class GameObject : Object {
     public Animation animation { get { return GetComponent<Animation>(); } }
     public GUIText guiText { get { return GetComponent<GUIText>(); } }
 
-    // Active objects only, by name anywhere in the tree; "a/b" finds child b of an object a.
+    // Active objects only, by name anywhere in the tree; "a/b" finds child b of an object a. As in Unity 3, an
+    // object's own active flag counts, not its parents' (PlayerNamesScript and Globals.ToggleChildren rely on it).
     public static GameObject Find(string name) {
         string head = name.TrimStart('/'), rest = null;
         int i = head.IndexOf('/');
         if (i >= 0) { rest = head.Substring(i + 1); head = head.Substring(0, i); }
         foreach (var go in World.objects) {
-            if (go.destroyed || go.name != head || !go.activeInHierarchy) continue;
+            if (go.destroyed || go.name != head || !go.active) continue;
             var t = rest == null ? go.transform : go.transform.Find(rest);
-            if (!(t is null) && t.go.activeInHierarchy) return t.go;
+            if (!(t is null) && t.go.active) return t.go;
         }
         return null;
     }

@@ -179,7 +179,9 @@ public class WWW {
 
     public WWW(string url) { var target = Rewrite(url); task = Task.Run(() => Fetch(target)); }
 
-    public bool isDone { get { return task.IsCompleted; } }
+    // The frame that resumes a coroutine waiting on the request waits for the answer (up to the timeout), so
+    // the host's fixed-step frames, which take no real time, see it on that frame.
+    public bool isDone { get { task.Wait(); return true; } }
     public string error { get { return isDone ? task.Result.error : null; } }
     public string text { get { return isDone ? task.Result.text : ""; } }
 

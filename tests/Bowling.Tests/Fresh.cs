@@ -7,7 +7,8 @@ using Xunit;
 
 // Starts the host as a first run: no saved preferences, the services' records cleared.
 static class Fresh {
-    static Fresh() {
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void KeepPrefsApart() {
         System.Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "bowling-tests-prefs.txt"));
     }
 
