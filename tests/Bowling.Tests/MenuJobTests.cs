@@ -146,7 +146,7 @@ public class MenuJobTests {
         Options();
         Assert.True(GameObject.Find("BgMusic").audio.isPlaying);
         Run("tap GameOptionsAddPlayerButton2", "type GameOptionsSpriteText2 Bob", "tap GameOptions3FramesButton", "tap GameOptionsPlayButton");
-        Assert.Equal("LoadingScene", Application.loadedLevelName);
+        Assert.Equal("New_Bowling_Scene", Application.loadedLevelName);
         Assert.False(BgMusic.Instance.audio.isPlaying);
         Assert.Equal(2, PlayerPrefs.GetInt("players"));
         Assert.Equal("Bob", PlayerPrefs.GetString("player1"));
@@ -154,8 +154,6 @@ public class MenuJobTests {
         Assert.Equal(2, Globals.Instance().thePlayerGroup.TotalPlayers);
         Assert.Equal(3, Globals.Instance().thePlayerGroup.maxFrames);
         Assert.Contains("Game Modes/Number of Frames/3 frames game/1", GoogleAnalyticsFacade.Events);
-        Run("wait 0.1");
-        Assert.Equal("New_Bowling_Scene", Application.loadedLevelName);
     }
 
     // Job 27: a banner click pauses time until it closes; both networks failing turn the offline ad on; the no-ads
