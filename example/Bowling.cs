@@ -234,7 +234,7 @@ public static class Bowling {
         help.instaBumperButton = bumpers.instaBumperButton;
         help.helpText = Build.Text("HelpLabel", Build.Button("Help", menu, help, "ToggleHelp").transform, "Help").transform;
         help.pages = new List<Transform> {
-            Build.Text("HelpWelcome", help.help, "How to play Rocka Bowling. Tap Next to turn the page.").transform,
+            Build.Text("HelpWelcome", help.help, "How to play. Tap Next to turn the page.").transform,
             Build.Text("HelpIndexPage", help.help, "Index: tap a chapter.").transform,
         };
         string[] chapters = {

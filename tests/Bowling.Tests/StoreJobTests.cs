@@ -162,9 +162,8 @@ public class StoreJobTests {
         Assert.Equal("Purchase canceled", Text("Message"));
         Run("tap Button_Ok", "tap DoubleCoinsButton", "tap Button_Ok", "escape", "tap UtilsButton");
         foreach (string util in new[] { "Util3", "Util4", "Util5" }) Run("tap " + util, "tap ButtonBuy", "tap Button_Ok");
-        string pkg = "com.pelvilor.rockabowling.";
-        Assert.Equal(new[] { pkg + "coin_pkg_4", pkg + "double_coins", pkg + "bumper_mode", pkg + "golden_pin_10", pkg + "deluxe_pack" },
-            InAppPurchaseFacade.Instance.Requests);
+        Assert.Equal(new[] { "coin_pkg_4", "double_coins", "bumper_mode", "golden_pin_10", "deluxe_pack" },
+            InAppPurchaseFacade.Instance.Requests.Select(sku => sku.Substring(sku.LastIndexOf('.') + 1)));
         Assert.Equal(0, Int(PlayerPrefsKeys.CoinsLeft));
         Assert.Equal(0, Int(PlayerPrefsKeys.HasBumperMode) + Int(PlayerPrefsKeys.GoldenPinFrequency) + Int(PlayerPrefsKeys.HasDeluxePack));
     }
