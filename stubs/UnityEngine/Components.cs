@@ -47,8 +47,6 @@ public class Material : Object {
     readonly Dictionary<string, object> values = new Dictionary<string, object>();
     public Material() { }   // for the host, which has no shader files to build materials from
 
-    public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-    public Texture mainTexture { get { return values.TryGetValue("_MainTex", out var t) ? t as Texture : null; } set { SetTexture("_MainTex", value); } }
     public Color GetColor(string propertyName) { return values.TryGetValue(propertyName, out var c) ? (Color)c : Color.white; }
     public void SetColor(string propertyName, Color color) { values[propertyName] = color; }
     public void SetTexture(string propertyName, Texture texture) { values[propertyName] = texture; }
@@ -164,7 +162,6 @@ public class AudioListener : Behaviour {
 public class ParticleEmitter : Component {
     public float maxEmission;
     public float maxEnergy;
-    public bool emit = true;
 }
 
 public class GUIText : Behaviour {

@@ -76,7 +76,6 @@ public static class Screen {
 
 public static class SleepTimeout {
     public const int NeverSleep = -1;
-    public const int SystemSetting = -2;
 }
 
 // Kept in a text file (PLAYERPREFS_FILE, default PlayerPrefs.txt), one "type<TAB>key<TAB>value" line per key, escaped.
@@ -118,8 +117,6 @@ public static class PlayerPrefs {
     public static void SetInt(string key, int value) { Data[key] = value; }
     public static string GetString(string key, string defaultValue = "") { return Data.TryGetValue(key, out var v) && v is string s ? s : defaultValue; }
     public static void SetString(string key, string value) { Data[key] = value ?? ""; }
-    public static bool HasKey(string key) { return Data.ContainsKey(key); }
-    public static void DeleteAll() { Data.Clear(); }
     public static void Save() {
         File.WriteAllLines(FilePath, Data.Select(kv => (kv.Value is int ? "i\t" : "s\t") + Escape(kv.Key) + "\t"
             + Escape(Convert.ToString(kv.Value, CultureInfo.InvariantCulture))));

@@ -21,7 +21,6 @@ public struct Vector3 {
     public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
     public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
     public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-    public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
 
     public float sqrMagnitude { get { return x * x + y * y + z * z; } }
     public float magnitude { get { return (float)System.Math.Sqrt(sqrMagnitude); } }
@@ -30,11 +29,9 @@ public struct Vector3 {
     }
 
     public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-    public static Vector3 Cross(Vector3 a, Vector3 b) {
+    internal static Vector3 Cross(Vector3 a, Vector3 b) {
         return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
     }
-    public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-    public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp01(t); }
 
     public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
     public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -204,8 +201,6 @@ public struct Color {
     public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
     public Color(float r, float g, float b) : this(r, g, b, 1f) { }
     public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-    public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
-    public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
     public override string ToString() {
         return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
     }
@@ -217,7 +212,6 @@ public static class Mathf {
     public const float Rad2Deg = 180f / PI;
 
     public static float Abs(float f) { return System.Math.Abs(f); }
-    public static int Abs(int i) { return System.Math.Abs(i); }
     public static float Sqrt(float f) { return (float)System.Math.Sqrt(f); }
     public static float Sin(float f) { return (float)System.Math.Sin(f); }
     public static float Cos(float f) { return (float)System.Math.Cos(f); }
@@ -225,13 +219,9 @@ public static class Mathf {
     public static float Atan2(float y, float x) { return (float)System.Math.Atan2(y, x); }
     public static float Max(float a, float b) { return a > b ? a : b; }
     public static float Min(float a, float b) { return a < b ? a : b; }
-    public static int Max(int a, int b) { return a > b ? a : b; }
-    public static int Min(int a, int b) { return a < b ? a : b; }
     public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
     public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
-    public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
     public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
-    public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 }
 
 // One shared generator; setting seed starts it again from that seed.
@@ -247,6 +237,5 @@ public static class Random {
     public static float value { get { return (float)rng.NextDouble(); } }
     // Max exclusive; min when the range is empty.
     public static int Range(int min, int max) { return max > min ? rng.Next(min, max) : min; }
-    public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 }
 }
