@@ -259,7 +259,7 @@ public class NewGameOptionsManager : MonoBehaviour {
 	/// reaches the game.
 	/// </summary>
 	private void CheckTextFields() {
-		for (int i = 0; i < GameManager.MaxPlayers; i++)
+		for (int i = 1; i <= GameManager.MaxPlayers; i++)
 		{
 			if (GameObject.Find("GameOptionsSpriteText" + i) != null) {
 				string name = GameObject.Find("GameOptionsSpriteText" + i).GetComponent<SpriteText>().Text;

@@ -133,8 +133,9 @@ public class MenuJobTests {
         Assert.True(Chosen("GameOptions10FramesButton"));
         Run("tap GameOptionsAddPlayerButton3");
         Assert.Equal("Zed", Text("GameOptionsSpriteText3"));
-        Run("type GameOptionsSpriteText2  ", "wait 0.1");
-        Assert.Equal("Player 2", Text("GameOptionsSpriteText2"));
+        Run("tap GameOptionsAddPlayerButton4", "tap GameOptionsAddPlayerButton5", "tap GameOptionsAddPlayerButton6");
+        Run("type GameOptionsSpriteText6  ", "wait 0.1");
+        Assert.Equal("Player 6", Text("GameOptionsSpriteText6"));
         Run("escape", "wait 0.1");
         Assert.Equal("MainMenu", Application.loadedLevelName);
     }
