@@ -52,9 +52,9 @@ public static class Input {
     internal static void Clear() { down = false; mousePosition = Vector3.zero; pendingKeys.Clear(); pendingDown = pendingUp = false; EndFrame(); }
 }
 
-public enum KeyCode { None, Backspace, Return, Escape, Space, Menu, Home }
+public enum KeyCode { None, Escape }
 
-public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
+public enum RuntimePlatform { OSXEditor, IPhonePlayer, Android }
 
 public static class Application {
     public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;   // the host may change it
