@@ -123,6 +123,17 @@ public static class Store {
         return m;
     }
 
+    // A shelf: its rotator (the products it turns, the info panel) and the purchase manager its items go under.
+    static TRotator Shelf<TRotator, TManager>(string name, out TManager purchases)
+        where TRotator : ObjectRotator where TManager : PurchaseProductManager {
+        TRotator rotator = Build.Add<TRotator>(name);
+        rotator.products = new List<Transform>();
+        rotator.info = info;
+        purchases = Manager<TManager>("Purchase" + name + "Manager", rotator.transform);
+        rotator.purchaseProductManager = purchases;
+        return rotator;
+    }
+
     static Transform Model(string name, Transform parent) {
         GameObject model = Build.Shape(name, parent);
         model.AddComponent<Rigidbody>();
@@ -134,17 +145,13 @@ public static class Store {
     // template per column: the item button (the creator names its Rotate method), its toggle, price and model.
     static TCreator ListShelf<TCreator, TRotator, TManager>(string name, string product)
         where TCreator : GameGoodListCreator where TRotator : ObjectRotator where TManager : PurchaseProductManager {
-        GameObject shelf = Build.Obj(name);
-        TRotator rotator = shelf.AddComponent<TRotator>();
-        TCreator creator = shelf.AddComponent<TCreator>();
-        rotator.products = new List<Transform>();
-        rotator.info = info;
+        TManager purchases;
+        TRotator rotator = Shelf<TRotator, TManager>(name, out purchases);
+        TCreator creator = rotator.gameObject.AddComponent<TCreator>();
         creator.objectRotator = rotator;
         creator.storeSceneManager = manager;
-        creator.bg = Build.Obj("BG", shelf.transform).transform;
+        creator.bg = Build.Obj("BG", rotator.transform).transform;
         Build.Add<PackedSprite>("BG0", creator.bg);
-        TManager purchases = Manager<TManager>("Purchase" + name + "Manager", shelf.transform);
-        rotator.purchaseProductManager = purchases;
         creator.purchaseProductManager = purchases.transform;
 
         var templates = new GameObject[3];
@@ -175,13 +182,9 @@ public static class Store {
 
     // The three alleys, placed in the scene (nothing lays them out): toggles keep one alley active.
     static StageRotator Stages() {
-        GameObject shelf = Build.Obj("Stages");
-        StageRotator rotator = shelf.AddComponent<StageRotator>();
-        rotator.products = new List<Transform>();
-        rotator.info = info;
-        Transform bg = Build.Obj("BG", shelf.transform).transform;
-        PurchaseStagesManager purchases = Manager<PurchaseStagesManager>("PurchaseStagesManager", shelf.transform);
-        rotator.purchaseProductManager = purchases;
+        PurchaseStagesManager purchases;
+        StageRotator rotator = Shelf<StageRotator, PurchaseStagesManager>("Stages", out purchases);
+        Transform bg = Build.Obj("BG", rotator.transform).transform;
         manager.purchaseStagesManager = purchases;
         for (int i = 0; i < 3; i++) {
             Build.Add<PackedSprite>("BG" + i, bg);
@@ -196,15 +199,11 @@ public static class Store {
 
     // The four coin packs (bought with money) and the double-coins button; a selected pack's picture shows.
     static CoinRotator Coins() {
-        GameObject shelf = Build.Obj("Coins");
-        CoinRotator rotator = shelf.AddComponent<CoinRotator>();
-        rotator.products = new List<Transform>();
-        rotator.info = info;
-        Transform bg = Build.Obj("BG", shelf.transform).transform;
+        PurchaseCoinsManager purchases;
+        CoinRotator rotator = Shelf<CoinRotator, PurchaseCoinsManager>("Coins", out purchases);
+        Transform bg = Build.Obj("BG", rotator.transform).transform;
         Build.Add<PackedSprite>("BG0", bg);
         Build.Add<PackedSprite>("BG1", bg);
-        PurchaseCoinsManager purchases = Manager<PurchaseCoinsManager>("PurchaseCoinsManager", shelf.transform);
-        rotator.purchaseProductManager = purchases;
         manager.purchaseCoinsManager = purchases;
         for (int i = 0; i < 4; i++) {
             Transform item = Item("Coin" + i, purchases.transform, rotator, "RotateCoin" + i, -2.01f * i);
@@ -212,20 +211,16 @@ public static class Store {
             rotator.products.Add(Build.Add<PackedSprite>("CoinPack", item).transform);
             manager.gameCoins.Add(item);
         }
-        Build.Button("DoubleCoinsButton", shelf.transform, purchases, "ChangeToDoubleCoins_5");
+        Build.Button("DoubleCoinsButton", rotator.transform, purchases, "ChangeToDoubleCoins_5");
         return rotator;
     }
 
     // The utilities: insta-bumper packs 0-2 (coins), bumper mode 3 (with its on/off toggle), golden pin 4 and the
     // deluxe pack 5 (money).
     static UtilRotator Utils(PurchaseCoinsManager coins) {
-        GameObject shelf = Build.Obj("Utils");
-        UtilRotator rotator = shelf.AddComponent<UtilRotator>();
-        rotator.products = new List<Transform>();
-        rotator.info = info;
+        PurchaseUtilsManager purchases;
+        UtilRotator rotator = Shelf<UtilRotator, PurchaseUtilsManager>("Utils", out purchases);
         rotator.purchaseCoinsManager = coins;
-        PurchaseUtilsManager purchases = Manager<PurchaseUtilsManager>("PurchaseUtilsManager", shelf.transform);
-        rotator.purchaseProductManager = purchases;
         manager.purchaseUtilsManager = purchases;
         for (int i = 0; i < 6; i++) {
             Transform item = Item("Util" + i, purchases.transform, rotator, "RotateUtil" + i, -2.01f * i);
