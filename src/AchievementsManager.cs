@@ -15,6 +15,8 @@ public class AchievementsManager
 	public static bool SlowBall;
 	public static bool SplitFrame;
 
+	private static readonly int[] oneToHundred = { 1, 5, 10, 50, 100 };
+
 	public static AchievementsManager Instance
 	{
 		get
@@ -55,12 +57,8 @@ public class AchievementsManager
 	{
 		if (pFrame.IsStrike())
 		{
-			int strikes = Increase(Achievements.StrikeCounter);
-			UnlockAt(strikes, 1, AchievementIDs.OneStrike);
-			UnlockAt(strikes, 5, AchievementIDs.FiveStrikes);
-			UnlockAt(strikes, 10, AchievementIDs.TenStrikes);
-			UnlockAt(strikes, 50, AchievementIDs.FiftyStrikes);
-			UnlockAt(strikes, 100, AchievementIDs.HundredStrikes);
+			Count(Achievements.StrikeCounter, oneToHundred, AchievementIDs.OneStrike, AchievementIDs.FiveStrikes,
+				AchievementIDs.TenStrikes, AchievementIDs.FiftyStrikes, AchievementIDs.HundredStrikes);
 
 			if (Globals.Instance().thePlayerGroup.currentFrame == 0)
 			{
@@ -74,18 +72,14 @@ public class AchievementsManager
 
 			if (pFrame.IsStrike())
 			{
-				UnlockAt(Increase(Achievements.HookStrikeCounter), 10, AchievementIDs.TenHookStrikes);
+				Count(Achievements.HookStrikeCounter, new[] { 10 }, AchievementIDs.TenHookStrikes);
 			}
 		}
 
 		if (pFrame.IsSpare())
 		{
-			int spares = Increase(Achievements.SpareCounter);
-			UnlockAt(spares, 1, AchievementIDs.OneSpare);
-			UnlockAt(spares, 5, AchievementIDs.FiveSpares);
-			UnlockAt(spares, 10, AchievementIDs.TenSpares);
-			UnlockAt(spares, 50, AchievementIDs.FiftySpares);
-			UnlockAt(spares, 100, AchievementIDs.HundredSpares);
+			Count(Achievements.SpareCounter, oneToHundred, AchievementIDs.OneSpare, AchievementIDs.FiveSpares,
+				AchievementIDs.TenSpares, AchievementIDs.FiftySpares, AchievementIDs.HundredSpares);
 
 			if (SlowBall)
 			{
@@ -94,9 +88,7 @@ public class AchievementsManager
 
 			if (SplitFrame)
 			{
-				int splits = Increase(Achievements.SplitClearedCounter);
-				UnlockAt(splits, 1, AchievementIDs.ClearOneSplit);
-				UnlockAt(splits, 10, AchievementIDs.ClearTenSplits);
+				Count(Achievements.SplitClearedCounter, new[] { 1, 10 }, AchievementIDs.ClearOneSplit, AchievementIDs.ClearTenSplits);
 			}
 		}
 
@@ -109,9 +101,7 @@ public class AchievementsManager
 		if (BallBetween2PinsCollider.HasTouchedCollider)
 		{
 			BallBetween2PinsCollider.HasTouchedCollider = false;
-			int balls = Increase(Achievements.BallBetween2PinsCounter);
-			UnlockAt(balls, 1, AchievementIDs.OneBallBetween2Pins);
-			UnlockAt(balls, 10, AchievementIDs.TenBallsBetween2Pins);
+			Count(Achievements.BallBetween2PinsCounter, new[] { 1, 10 }, AchievementIDs.OneBallBetween2Pins, AchievementIDs.TenBallsBetween2Pins);
 		}
 	}
 
@@ -120,10 +110,8 @@ public class AchievementsManager
 	/// </summary>
 	public void CheckFrame()
 	{
-		int frames = Increase(Achievements.OnePinPerFrameCounter);
-		UnlockAt(frames, 1, AchievementIDs.OneSinglePinFrame);
-		UnlockAt(frames, 20, AchievementIDs.TwentySinglePinFrame);
-		UnlockAt(frames, 50, AchievementIDs.FiftySinglePinFrame);
+		Count(Achievements.OnePinPerFrameCounter, new[] { 1, 20, 50 }, AchievementIDs.OneSinglePinFrame,
+			AchievementIDs.TwentySinglePinFrame, AchievementIDs.FiftySinglePinFrame);
 	}
 
 	public void CheckLastFrameTurkey()
@@ -147,19 +135,20 @@ public class AchievementsManager
 		}
 	}
 
-	private int Increase(Achievements pCounter)
+	/// <summary>
+	/// Adds one to the counter and unlocks the id whose number (at the same place in pTargets) it has
+	/// just reached.
+	/// </summary>
+	private void Count(Achievements pCounter, int[] pTargets, params AchievementIDs[] pIds)
 	{
 		int value = PlayerPrefs.GetInt(pCounter.ToString(), 0) + 1;
 		PlayerPrefs.SetInt(pCounter.ToString(), value);
 		PlayerPrefs.Save();
-		return value;
-	}
 
-	private void UnlockAt(int pCount, int pTarget, AchievementIDs pId)
-	{
-		if (pCount == pTarget)
+		int index = System.Array.IndexOf(pTargets, value);
+		if (index >= 0)
 		{
-			Unlock(pId);
+			Unlock(pIds[index]);
 		}
 	}
 
