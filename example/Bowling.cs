@@ -125,6 +125,7 @@ public static class Bowling {
         PauseScript pause = Build.Add<PauseScript>("PauseScript");
         pause.gameManager = game;
         pause.soundManager = sound;
+        game.pauseScript = pause;
         UIStateToggleBtn pauseButton = Build.Control<UIStateToggleBtn>("PauseButton", null, pause, "PausePressed");
         pause.pauseButton = pauseButton.transform;
         BumperManager bumpers = Build.Add<BumperManager>("Bumpers");

@@ -34,6 +34,7 @@ public class GameManager : MonoBehaviour {
 	public RatingDialog ratingDialog;
 	public CoinsDialogMethods coinsDialogMethods;
 	public PlayerNamesScript playerNamesScript;
+	public PauseScript pauseScript;
 
 	public bool shouldApplyRingEffect;
 	public bool ShowingScore;
@@ -72,6 +73,10 @@ public class GameManager : MonoBehaviour {
 		List<int> balls = ProductsManager.Instance.GetGoodsIndexList(PlayerPrefsKeys.BallsActivated);
 		ball.renderer.material = Materials.Instance.ballMaterials[balls[Random.Range(0, balls.Count)]];
 
+		// A restart from the pause menu ends the pause before the rack (whose sounds it resumes) is rebuilt.
+		if (Paused) {
+			pauseScript.Unpausing();
+		}
 		pinsManager.ResetPins();
 
 		_strikeCounter = 0;

@@ -207,11 +207,16 @@ public class BowlingJobTests {
         Assert.Contains("BackToGameOver", Show());
         Run("tap BackToGameOver", "tap PauseButton", "tap Rematch");
         Assert.Contains("Message: Do you want to Restart this match?", Show());
-        Run("tap Button_Yes", "tap PauseButton");
+        Run("tap Button_Yes");
         Assert.Equal(0, Globals.Instance().thePlayerGroup.IntTotalScore());
         Assert.DoesNotContain("Rematch", Show());
+        Ball("0 1 2");                                       // the restart ended the pause
+        string restarted = Show();
+        Assert.Contains("BigScreen: 3 pins", restarted);
+        Assert.Contains("PauseButton (state 0)", restarted);
+        Next(); Ball("3 4 5 6 7 8 9"); Next();
 
-        for (int i = 0; i < 5; i++) { Ball(All); Next(); }
+        for (int i = 0; i < 4; i++) { Ball(All); Next(); }
         Run("tap Button_Yes", "tap Rematch");
         Assert.Equal(GameState.Positioning, GameManager.CurrentState);
         for (int i = 0; i < 5; i++) { Ball(All); Next(); }
@@ -241,7 +246,12 @@ public class BowlingJobTests {
         string dialog = Show();
         Assert.Contains("Message: Do you want to Restart this match?", dialog);
         Assert.Contains("OpenFeint opened: achievements; leaderboards", dialog);
-        Run("tap Button_No", "tap ExitToMenu");
+        Run("tap Button_Yes");
+        Ball("0 1 2");                                       // the restart ended the pause
+        string restarted = Show();
+        Assert.Contains("BigScreen: 3 pins", restarted);
+        Assert.Contains("PauseButton (state 0)", restarted);
+        Run("tap PauseButton", "tap Restart", "tap Button_No", "tap ExitToMenu");
         Assert.Contains("Message: Do you want to exit to the main menu?", Show());
         Run("tap Button_Yes", "wait 1");
         Assert.Equal("MainMenu", Application.loadedLevelName);
