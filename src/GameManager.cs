@@ -48,6 +48,7 @@ public class GameManager : MonoBehaviour {
 	private Vector3 _ballStartPosition;
 	private int _pinsCounter;
 	private int _strikeCounter;
+	private bool _newRack;
 
 	void Start () {
 		Paused = false;
@@ -183,13 +184,13 @@ public class GameManager : MonoBehaviour {
 		}
 		SManager.ScoringSound();
 
-		if (playerGroup.PinsDropped(_pinsCounter, pinsManager.IsGoldenPin())) {
-			pinsManager.ResetPins();
-		}
+		// The rack is renewed with the next ball, so the big screen keeps this ball's pins.
+		_newRack = playerGroup.PinsDropped(_pinsCounter, pinsManager.IsGoldenPin());
 
 		ratingDialog.CheckToShowRateDialog();
 
 		scoreManager.ShowScoreWithoutButtons();
+		playerNamesScript.HidePlayerNames();
 		Globals.Instance().ToggleChildren(true, scoreManager.pauseButton);
 		CurrentState = GameState.Waiting;
 	}
@@ -216,7 +217,14 @@ public class GameManager : MonoBehaviour {
 			return;
 		}
 
+		if (_newRack) {
+			pinsManager.ResetPins();
+		}
 		scoreManager.HideScoreHUD();
+		for (int i = 0; i < playerGroup.TotalPlayers; i++) {
+			playerNamesScript.playerScores.transform.Find("Player" + (i + 1) + "Score").GetComponentInChildren<SpriteText>().Text =
+				playerGroup.GetPlayerScore(i).ToString();
+		}
 		playerNamesScript.ShowPlayerNames();
 		ResetBall();
 	}

@@ -86,6 +86,7 @@ public class BowlingJobTests {
         Assert.True(BallObject.rigidbody.velocity.x > launchX);
         Run("wait 1.5");
         Assert.Equal("/", Cell(1, 1, "spare"));
+        Next();
         Assert.Equal(10, PinsStanding);
     }
 
@@ -103,8 +104,12 @@ public class BowlingJobTests {
         Assert.Equal("20", Cell(1, 1, "frame_score"));
         Assert.Equal("9", Cell(1, 2, "frame_score"));
         Assert.Equal("/", Cell(2, 1, "spare"));
+        Assert.DoesNotContain("Player1Score", Show());       // the HUD is down under the card
         Next();
+        Assert.Contains("Player1Score: 20", Show());         // and up again with the totals
+        Run("tap PauseButton", "tap Resume");
         Ball(All); Next();                                   // Bob: strike
+        Assert.Contains("  p1: Ann", Show());                // back after the pause
         Ball(All); Next(); Ball(All); Next(); Ball(All); Next();   // Ann: three strikes in the last frame
         Ball("0 1 2"); Next(); Ball("3 4 5 6");              // Bob: 3, 4
         Assert.Equal("X", Cell(3, 1, "strike"));
@@ -136,7 +141,7 @@ public class BowlingJobTests {
         Next(); Ball(All);
         string strike = Show();
         Assert.Contains("BigScreen: STRIKE!", strike);
-        Assert.Contains("PinDiagram: 7 8 9 10 / 4 5 6 / 2 3 / 1", strike);   // the fresh rack
+        Assert.DoesNotContain("PinDiagram", strike);         // no rack until the next ball
         Next(); Ball(All); Next(); Ball(All);
         Assert.Contains("BigScreen: TURKEY!", Show());
     }
