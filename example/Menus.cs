@@ -61,8 +61,8 @@ public static class Menus {
         for (int i = 0; i < 3; i++) {
             materials.alleys[i] = Host.Prefab(Build.Obj("Alley" + i));
             GameObject bumper = Build.Obj("Bumper" + i);
-            Build.Add<Animation>("Bumper_Right", bumper.transform);
-            Build.Add<Animation>("Bumper_Left", bumper.transform);
+            Build.Add<Animation>("Bumper_Right", bumper.transform).gameObject.AddComponent<BumperCollider>();
+            Build.Add<Animation>("Bumper_Left", bumper.transform).gameObject.AddComponent<BumperCollider>();
             materials.bumpers[i] = Host.Prefab(bumper);
         }
     }

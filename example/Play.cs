@@ -102,11 +102,16 @@ public static class Play {
                 foreach (TipCollision pin in All<TipCollision>().Where(p => w.Skip(1).Contains(p.getId().ToString()))) {
                     pin.transform.rotation = Quaternion.Euler(new Vector3(90, 0, 0));
                     pin.SendMessage("OnTriggerEnter", floor.GetComponent<Collider>());
+                    pin.transform.Find("internalCollider").SendMessage("OnTriggerEnter", Ball().GetComponent<Collider>());
                 }
                 return "";
             case "gutter":
                 Ball().position = new Vector3(0.5f, Ball().position.y, Ball().position.z);
-                return Trigger<GutterColiderScript>();
+                // A bumper stands up unless BumperManager turned it down (180 degrees about x); then it bounces the ball back.
+                BumperCollider bumper = All<BumperCollider>().FirstOrDefault(b => Mathf.Abs(b.transform.rotation.x) < 0.5f);
+                if (bumper == null) return Trigger<GutterColiderScript>();
+                bumper.SendMessage("OnCollisionEnter", new Collision(Ball().gameObject));
+                return "";
             case "pit":
                 Ball().position = All<PitColliderScript>().First().transform.position;
                 return Trigger<PitColliderScript>();

@@ -14,5 +14,7 @@ public static class Program {
             Console.WriteLine("> " + line.Trim());
             Console.Write(Play.Run(line));
         }
+        // The end of input closes the game as closing the app does: OnApplicationQuit runs and PlayerPrefs are saved.
+        if (!UnityEngine.Host.QuitRequested) UnityEngine.Application.Quit();
     }
 }

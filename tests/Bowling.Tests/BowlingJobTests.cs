@@ -163,7 +163,9 @@ public class BowlingJobTests {
         Run("tap Resume", "wait 0.2");
         Assert.Equal("fastSound", Clip("Ball"));
         Assert.StartsWith("bgMusic", Clip("GameMusic2"));
-        Run("knock " + All, "pit");
+        Run("knock " + All);
+        Assert.StartsWith("pinSound", Clip("internalCollider"));
+        Run("pit");
         Assert.StartsWith("pitSound", Clip("Pit"));
         Run("wait 0.2");
         Assert.StartsWith("voiceStrike", Clip("Announcer"));
@@ -347,6 +349,10 @@ public class BowlingJobTests {
         Run("load LoadingScene", "wait 1", "tap InstaBumper");
         Assert.Equal(1, PlayerPrefs.GetInt(PlayerPrefsKeys.InstaBumperCount.ToString()));
         Assert.Equal(0f, GameObject.Find("Bumper_Right").transform.rotation.x, 3);   // up
+        Throw(); Run("gutter");                                                     // the bumper bounces the ball back
+        Assert.False(GameManager.ballOnGutter);
+        Run("wait 2.5");
+        Assert.DoesNotContain("GUTTER!", Show());
     }
 
     // Job 19: after ten frames of a one-player game the rating dialog asks once; YES is saved.
