@@ -20,7 +20,7 @@ public static class Play {
         "wait SECONDS        let time run\n" +
         "load SCENE          load a scene by name\n" +
         "knock ID...         knock down the pins with these ids (0 to 9)\n" +
-        "gutter | pit        send the ball into the gutter or the pit\n" +
+        "gutter | pit        send the ball into the gutter (a standing bumper bounces it back) or the pit\n" +
         "between             let the ball pass between two pins\n" +
         "answer YES|NO|LATER answer the open native dialog\n" +
         "send NAME METHOD [ARG] a native plugin (ads, Tapjoy) calls METHOD on the object NAME\n" +
