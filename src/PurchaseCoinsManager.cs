@@ -188,6 +188,7 @@ public class PurchaseCoinsManager : PurchaseProductManager, IInAppPurchaseListen
 			PlayerPrefs.SetInt(PlayerPrefsKeys.HasBumperMode.ToString(), 1);	
 			PlayerPrefs.SetInt(PlayerPrefsKeys.HasBumperModeActivated.ToString(), 1);
 			PlayerPrefs.Save();
+			Globals.bumperModeActivated = true;
 
 			// Track event
 			GoogleAnalyticsFacade.trackEvent("Store", "Purchased", "Bumper Mode", 0);

@@ -28,18 +28,18 @@ public class UtilRotator : ObjectRotator
 	}
 	public void RotateUtil3()
 	{ 
-		RotateProduct(products[3], 3, PlayerPrefsKeys.BallsUnlocked ); 
+		RotateProduct(products[3], 3, PlayerPrefsKeys.HasBumperMode ); 
 		// Prefix names with a trailing underscore take the coin-purchase overload.
 		ChangeButtonBuyMethod("BumperMode_", 3, purchaseCoinsManager);
 	}
 	public void RotateUtil4()
 	{ 
-		RotateProduct(products[4], 4, PlayerPrefsKeys.BallsUnlocked ); 
+		RotateProduct(products[4], 4, PlayerPrefsKeys.GoldenPinFrequency ); 
 		ChangeButtonBuyMethod("GoldenPin10_", 4, purchaseCoinsManager);
 	}
 	public void RotateUtil5()
 	{ 
-		RotateProduct(products[5], 5, PlayerPrefsKeys.BallsUnlocked ); 
+		RotateProduct(products[5], 5, PlayerPrefsKeys.HasDeluxePack ); 
 		ChangeButtonBuyMethod("DeluxePack_", 5, purchaseCoinsManager);
 	}
 	public void RotateUtil6()

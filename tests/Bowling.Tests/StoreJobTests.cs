@@ -166,13 +166,26 @@ public class StoreJobTests {
             InAppPurchaseFacade.Instance.Requests.Select(sku => sku.Substring(sku.LastIndexOf('.') + 1)));
         Assert.Equal(0, Int(PlayerPrefsKeys.CoinsLeft));
         Assert.Equal(0, Int(PlayerPrefsKeys.HasBumperMode) + Int(PlayerPrefsKeys.GoldenPinFrequency) + Int(PlayerPrefsKeys.HasDeluxePack));
+
+        // Owned, the one-time extras offer no buy button.
+        PlayerPrefs.SetInt(PlayerPrefsKeys.HasBumperMode.ToString(), 1);
+        PlayerPrefs.SetInt(PlayerPrefsKeys.HasDeluxePack.ToString(), 1);
+        Globals.goldenPinSpawnFrequency = 0.1f;
+        try {
+            foreach (string util in new[] { "Util3", "Util4", "Util5" }) {
+                Run("tap " + util);
+                Assert.Null(GameObject.Find("ButtonBuy"));
+            }
+        } finally {
+            Globals.goldenPinSpawnFrequency = 0;
+        }
     }
 
     // A paid answer credits what was bought: coins, double coins, bumper mode (its toggle shows), the golden pin
     // and the deluxe pack (every good unlocked; both shown as "yours").
     [Fact]
     public void BillingPaidCreditsWhatWasBought() {
-        Globals.hasDeluxePack = false;
+        Globals.hasDeluxePack = Globals.bumperModeActivated = false;
         Globals.goldenPinSpawnFrequency = 0;
         Globals.HasDoubleCoins = false;
         OpenStore(100);
@@ -187,6 +200,7 @@ public class StoreJobTests {
 
             Run("escape", "tap UtilsButton", "tap Util3", "tap ButtonBuy", "tap Button_Ok");
             Assert.Equal(0, State("Util3/GameGoodToggleButton"));
+            Assert.True(Globals.bumperModeActivated);
             Run("tap Util4", "tap ButtonBuy", "tap Button_Ok");
             Assert.Equal(10, Int(PlayerPrefsKeys.GoldenPinFrequency));
             Assert.Equal(0.1f, Globals.goldenPinSpawnFrequency);
@@ -201,7 +215,7 @@ public class StoreJobTests {
             Assert.Equal("yours", Text("Util5/GameGoodPrice"));
         } finally {
             InAppPurchaseFacade.AnswerPaid = false;
-            Globals.hasDeluxePack = Globals.HasDoubleCoins = Globals.ShouldHideAds = false;
+            Globals.hasDeluxePack = Globals.HasDoubleCoins = Globals.ShouldHideAds = Globals.bumperModeActivated = false;
             Globals.goldenPinSpawnFrequency = 0;
         }
     }
