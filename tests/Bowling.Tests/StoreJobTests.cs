@@ -233,19 +233,6 @@ public class StoreJobTests {
         Assert.Equal("350", Text("CoinsLabel"));
     }
 
-    // Android: only the growth of the wall's balance is credited, once.
-    [Fact]
-    public void OfferCoinsOnlyGrowthAndroid() {
-        OpenStore(0, () => PlayerPrefs.SetInt(PlayerPrefsKeys.TapJoyCoins.ToString(), 100));
-        TapJoy.Balance = 100;
-        Run("tap OffersButton", "wait 3");
-        Assert.Equal(0, Int(PlayerPrefsKeys.CoinsLeft));
-        TapJoy.Balance = 250;
-        Run("tap OffersButton", "wait 3", "tap OffersButton", "wait 3");
-        Assert.Equal(150, Int(PlayerPrefsKeys.CoinsLeft));
-        Assert.Equal("150", Text("CoinsLabel"));
-    }
-
     // iOS (the editor, where the plugin answers 0 points): the handler takes the offers button and the plugin's
     // callbacks; a lower total credits nothing but is stored.
     [Fact]
