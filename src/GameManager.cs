@@ -74,9 +74,11 @@ public class GameManager : MonoBehaviour {
 		List<int> balls = ProductsManager.Instance.GetGoodsIndexList(PlayerPrefsKeys.BallsActivated);
 		ball.renderer.material = Materials.Instance.ballMaterials[balls[Random.Range(0, balls.Count)]];
 
-		// A restart from the pause menu ends the pause before the rack (whose sounds it resumes) is rebuilt.
+		// A restart from the pause menu ends the pause before the rack (whose sounds it resumes) is rebuilt,
+		// and hides the score card that ending the pause brings back while Waiting.
 		if (Paused) {
 			pauseScript.Unpausing();
+			scoreManager.HideScoreHUD();
 		}
 		pinsManager.ResetPins();
 

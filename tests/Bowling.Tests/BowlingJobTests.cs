@@ -258,6 +258,10 @@ public class BowlingJobTests {
         string restarted = Show();
         Assert.Contains("BigScreen: 3 pins", restarted);
         Assert.Contains("PauseButton (state 0)", restarted);
+        Run("tap PauseButton", "tap Restart", "tap Button_Yes");   // while the card is up
+        Assert.DoesNotContain("TapToContinue", Show());
+        Ball("0 1 2 3");
+        Assert.Contains("BigScreen: 4 pins", Show());
         Run("tap PauseButton", "tap Restart", "tap Button_No", "tap ExitToMenu");
         Assert.Contains("Message: Do you want to exit to the main menu?", Show());
         Run("tap Button_Yes", "wait 1");
