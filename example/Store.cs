@@ -161,10 +161,7 @@ public static class Store {
             Build.Control<UIStateToggleBtn>("GameGoodToggleButton", item.transform, purchases, "");
             Build.Text("GameGoodPrice", item.transform);
             Transform model = Model(product, item.transform);
-            if (product == "Music") {   // MusicRotator plays the cover's animation (on its first child) and loops them all
-                model.gameObject.AddComponent<Animation>();
-                Build.Add<Animation>("Cover", model);
-            }
+            if (product == "Music") Build.Add<Animation>("Cover", model);   // MusicRotator plays and loops the first child's animation
             templates[column] = template;
         }
         creator.gameGoodBG0 = templates[0];
@@ -220,9 +217,11 @@ public static class Store {
     static UtilRotator Utils(PurchaseCoinsManager coins) {
         PurchaseUtilsManager purchases;
         UtilRotator rotator = Shelf<UtilRotator, PurchaseUtilsManager>("Utils", out purchases);
+        Transform bg = Build.Obj("BG", rotator.transform).transform;
         rotator.purchaseCoinsManager = coins;
         manager.purchaseUtilsManager = purchases;
         for (int i = 0; i < 6; i++) {
+            Build.Add<PackedSprite>("BG" + i, bg);
             Transform item = Item("Util" + i, purchases.transform, rotator, "RotateUtil" + i, -2.01f * i);
             if (i == PurchaseUtilsManager.bumperModeIndex) {
                 purchases.bumperToggle = Build.Control<UIStateToggleBtn>("GameGoodToggleButton", item, purchases, "ToggleBumperMode");

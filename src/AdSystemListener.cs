@@ -20,11 +20,13 @@ public class AdSystemListener : MonoBehaviour {
 	
 	void Awake() {
 
-		// Only the first instance registers and survives scene loads; later copies don't replace
-		// Instance.
+		// Only the first instance registers and survives scene loads; later copies are destroyed.
 		if(Instance == null) {
 			GameObject.DontDestroyOnLoad(gameObject);
 			Instance = this;
+		}
+		else {
+			Destroy(gameObject);
 		}
 
 	}
@@ -108,6 +110,8 @@ public class AdSystemListener : MonoBehaviour {
 	
 	public void OnReceivediAd(string success) {
 		Debug.Log("AdSystem - Received iAd");
+		
+		iAdFailed = false;
 		
 		if(!Globals.ShouldHideAds) {
 			AdMobFacade.Instance.hide();

@@ -35,6 +35,7 @@ public class FPSCounter : MonoBehaviour {
         if( timeleft <= 0.0 )
         {
             float fps = accum/frames;
+            guiText.text = fps.ToString("F2");
             timeleft = updateInterval;
             accum = 0.0F;
             frames = 0;

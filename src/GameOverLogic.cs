@@ -7,7 +7,7 @@ public class GameOverLogic : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
     {
-        if(PlayerPrefs.GetInt(PlayerPrefsKeys.IsMute.ToString(), (int)PlayerPrefsIntValues.False)==(int)PlayerPrefsIntValues.True)
+        if(PlayerPrefs.GetInt(PlayerPrefsKeys.IsMute.ToString(), (int)PlayerPrefsIntValues.False)==(int)PlayerPrefsIntValues.False)
         {
             gameEndSound.Play();
         }

@@ -121,7 +121,8 @@ public class HelpManager : MonoBehaviour {
 
 	public void ShowIndex() {
 		// The index is assumed to be the second page.
-		ShowPage(1);
+		_currentPage = 1;
+		ShowPage(_currentPage);
 	}
 
 	public void GoToChapter1() {

@@ -51,7 +51,7 @@ public class MirrorReflection_store : MonoBehaviour
         renderer.material.SetMatrix("_ProjMatrix", t * Camera.main.projectionMatrix * Camera.main.worldToCameraMatrix * objectTransform.localToWorldMatrix);
     }
     
-    void OnDisable()
+    void OnDestroy()
     {
         Destroy(renderTexture);
     }

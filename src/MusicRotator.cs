@@ -9,7 +9,7 @@ public class MusicRotator : ObjectRotator
     {
         foreach (Transform transform in products)
         {
-            transform.GetComponent<Animation>().wrapMode = WrapMode.Loop;
+            transform.GetChild(0).GetComponent<Animation>().wrapMode = WrapMode.Loop;
         }
     }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -93,7 +94,7 @@ public class NewGameOptionsManager : MonoBehaviour {
 			_firstClicked2 = false;
 			playerDAO.LoadSpecificPlayerName(2); // Loads player 2 name
 		}
-		_totalPlayers = 2;
+		_totalPlayers = ShownPlayers();
 	}
 	
 	public void AddPlayer3 ()
@@ -111,7 +112,7 @@ public class NewGameOptionsManager : MonoBehaviour {
 			_firstClicked3 = false;
 			playerDAO.LoadSpecificPlayerName(3); // Loads player 3 name
 		}
-		_totalPlayers = 3;
+		_totalPlayers = ShownPlayers();
 		// Three or more players default to the 3-frame game.
 		gameOptions3FramesButton.GetComponent<UIRadioBtn>().Value = true;
 	}
@@ -133,7 +134,7 @@ public class NewGameOptionsManager : MonoBehaviour {
 			_firstClicked4 = false;
 			playerDAO.LoadSpecificPlayerName(4); // Loads player 4 name
 		}
-		_totalPlayers = 4;
+		_totalPlayers = ShownPlayers();
 		gameOptions3FramesButton.GetComponent<UIRadioBtn>().Value = true;
 	}
 	
@@ -157,7 +158,7 @@ public class NewGameOptionsManager : MonoBehaviour {
 			_firstClicked5 = false;
 			playerDAO.LoadSpecificPlayerName(5); // Loads player 5 name
 		}
-		_totalPlayers = 5;
+		_totalPlayers = ShownPlayers();
 		gameOptions3FramesButton.GetComponent<UIRadioBtn>().Value = true;
 	}
 	
@@ -184,7 +185,7 @@ public class NewGameOptionsManager : MonoBehaviour {
 			_firstClicked6 = false;
 			playerDAO.LoadSpecificPlayerName(6); // Loads player 6 name
 		}
-		_totalPlayers = 6;
+		_totalPlayers = ShownPlayers();
 		gameOptions3FramesButton.GetComponent<UIRadioBtn>().Value = true;
 	}
 	
@@ -254,6 +255,11 @@ public class NewGameOptionsManager : MonoBehaviour {
 		}
 	}
 	
+	// Row 1 and every shown row from 2 to 6: an added row can sit below rows that stayed shown.
+	private int ShownPlayers() {
+		return 1 + new[] { Player2, Player3, Player4, Player5, Player6 }.Count(row => row.active);
+	}
+
 	/// <summary>
 	/// Runs every frame and refills empty name fields with "Player i", so a blank name never
 	/// reaches the game.

@@ -61,10 +61,8 @@ public class NewGameOptionsStartButtonScript : MonoBehaviour {
 		string name = GameObject.Find("GameOptionsSpriteText" + index).GetComponent<SpriteText>().Text;
 		if (Globals.Instance().IsNullOrWhiteSpace(name))
 		{
-			GameObject.Find("GameOptionsSpriteText" + index).GetComponent<SpriteText>().Text = "Player " + index;
+			GameObject.Find("GameOptionsSpriteText" + index).GetComponent<SpriteText>().Text = name = "Player " + index;
 		}
-		// Adds the name read before the fallback, so a blank field adds the blank string while the
-		// field itself shows "Player i".
 		_playerNames.Add (name);
 	}
 }

@@ -164,7 +164,7 @@ public class NewStoreCategories : MonoBehaviour {
         Globals.Instance().ToggleChildren(true, info);
         ResetInfoText(utilRotator);
         scrollInputManager.ResetParameters();
-        scrollInputManager.ChangeCategory(GameObject.Find("UtilCamera").transform, stages.FindChild("BG").transform);
+        scrollInputManager.ChangeCategory(GameObject.Find("UtilCamera").transform, utils.FindChild("BG").transform);
         storeSceneManager.InitializeVariables();
     }
 

@@ -56,6 +56,12 @@ public class PlayerNamesScript : MonoBehaviour {
             }
             
             ToggleChildren(true, transform);
+            // The slots past the player count, hidden at the first hide, stay hidden.
+            for (int i = Globals.Instance().thePlayerGroup.TotalPlayers; i < GameManager.MaxPlayers; i++)
+            {
+                ToggleChildren(false, playerNames.transform.Find("p" + (i + 1)));
+                ToggleChildren(false, playerScores.transform.Find("Player" + (i + 1) + "Score"));
+            }
             _childrenShown = true;
             _childrenHidden = false;
         }

@@ -405,6 +405,7 @@ public class SoundManager : MonoBehaviour
                 {
                     this.PlayAnnouncerAudio((Random.Range(1, 3) == 1) ? voiceSpare1 : voiceSpare2);
                     soundPlayer.audio.clip = spareSound;
+                    _playScoringSound = true;
 
                     crowdSoundPlayer.audio.clip = (Random.Range(1, 3) == 1) ? spareCrowdSound1 : spareCrowdSound2;
                     crowdSoundPlayer.audio.Play();

@@ -151,7 +151,7 @@ public class ThrowInput {
 	    {
 	      int effectStartIndex = 2*swipePoints.Count/3;
 
-	      float deltaTime = 1000.0f*swipePoints[swipePoints.Count - 1].z - swipePoints[effectStartIndex].z;
+	      float deltaTime = 1000.0f*(swipePoints[swipePoints.Count - 1].z - swipePoints[effectStartIndex].z);
 	      float deltaVelocityX = deltaTime * (swipePoints[swipePoints.Count - 1].x - swipePoints[effectStartIndex].x);
 	      float deltaVelocityY = deltaTime * (swipePoints[swipePoints.Count - 1].y - swipePoints[effectStartIndex].y);
 
@@ -220,9 +220,8 @@ public class ThrowInput {
 	      int effectStartIndex = 2*swipePoints.Count/3;
 
 
-	      // Only the last point's time is scaled by 1000; the start point's time is subtracted
-	      // unscaled.
-	      float deltaTime = 1000.0f*swipePoints[swipePoints.Count - 1].z - swipePoints[effectStartIndex].z;
+	      // The segment's duration, in milliseconds.
+	      float deltaTime = 1000.0f*(swipePoints[swipePoints.Count - 1].z - swipePoints[effectStartIndex].z);
 	      float deltaVelocityX = deltaTime * (swipePoints[swipePoints.Count - 1].x - swipePoints[effectStartIndex].x);
 	      float deltaVelocityY = deltaTime * (swipePoints[swipePoints.Count - 1].y - swipePoints[effectStartIndex].y);
 

@@ -14,6 +14,7 @@ public class TipCollision : MonoBehaviour
 	
 	public bool hasAlreadyFallen()
 	{
+		_checkCounter=0;
 		// Dot of the pin's up with world up is the cosine of its tilt, so below 0.8 means tilted
 		// past about 37 degrees.
 		if(Vector3.Dot(this.transform.up,Vector3.up)<0.8f)
@@ -34,8 +35,7 @@ public class TipCollision : MonoBehaviour
 			_checkCounter++;
 		}
 		
-		// Each call adds one per set flag and the count is cleared only in Start, so true needs a
-		// running total above 1.
+		// One per set flag, so true needs two of the three signs.
 		if(_checkCounter>1)
 		{
 			return true;

@@ -82,6 +82,8 @@ public class BowlingJobTests {
         Hook();
         float launchX = BallObject.rigidbody.velocity.x;
         Assert.True(BallObject.rigidbody.angularVelocity.z <= -TutorialManager.minAngularVelocityToHook);
+        // The spin is the last third's sideways move (3.3 px, 1/27 in) times its duration (67 ms).
+        Assert.Equal(-2.47f, BallObject.rigidbody.angularVelocity.z, 2);
         Run("knock 3 4 5 6 7 8 9", "wait 1");
         Assert.True(BallObject.rigidbody.velocity.x > launchX);
         Run("wait 1.5");
@@ -107,6 +109,7 @@ public class BowlingJobTests {
         Assert.DoesNotContain("Player1Score", Show());       // the HUD is down under the card
         Next();
         Assert.Contains("Player1Score: 20", Show());         // and up again with the totals
+        Assert.Null(GameObject.Find("p3"));                  // the empty slots stay hidden
         Run("tap PauseButton", "tap Resume");
         Ball(All); Next();                                   // Bob: strike
         Assert.Contains("  p1: Ann", Show());                // back after the pause
@@ -209,6 +212,7 @@ public class BowlingJobTests {
         string over = Show();
         Assert.Contains("BigScreen: GAME OVER", over);
         Assert.Contains("Menu, Rematch, Score", over);
+        Assert.True(Sound("GameOverCamera").isPlaying);      // the end sound, not muted
         Run("tap Score");
         Assert.Equal("90", Cell(3, 1, "frame_score"));
         Assert.Contains("BackToGameOver", Show());
@@ -284,6 +288,8 @@ public class BowlingJobTests {
         Assert.Contains("HelpChapter2:", Show());
         Run("tap HelpIndex");
         Assert.Contains("Chapter7", Show());
+        Run("tap HelpNext");
+        Assert.Contains("HelpChapter1:", Show());
         Run("tap HelpMail", "tap HelpClose");
         Assert.Contains("mailto:support@game-studio.example", Host.OpenedUrls.Single());
         string screen = Show();
@@ -433,6 +439,7 @@ public class BowlingJobTests {
         pins[4].transform.rotation = Quaternion.Euler(new Vector3(90, 0, 0));   // tilted only
         pins[7].transform.rotation = Quaternion.Euler(new Vector3(90, 0, 0));
         pins[7].SendMessage("OnTriggerExit", deck);                             // tilted, off the deck
+        Assert.False(pins[4].hasAlreadyFallen());                               // asked twice, still one sign
         Run("knock 9", "wait 2.5");
         Assert.Equal("2", Cell(1, 1, "roll01"));
         Assert.Equal(8, PinsStanding);

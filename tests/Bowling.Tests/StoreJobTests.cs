@@ -57,6 +57,8 @@ public class StoreJobTests {
 
         Run("escape", "tap MusicButton");
         Assert.Equal(6, GameObject.Find("PurchaseMusicsManager").transform.childCount);
+        Run("tap CategoriesButton", "tap UtilsButton", "down 240 200", "move 240 500 0.1", "up", "wait 1");
+        Assert.True(GameObject.Find("UtilCamera").transform.position.y < -2);   // six rows to scroll
         Run("tap CategoriesButton", "tap CoinsButton");
         Assert.Equal("US$0.99", Text("Coin0/GameGoodPrice"));
         Run("escape");
