@@ -7,9 +7,9 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// The store (jobs 21-26): the coin store New_Store_Scene_Alrerix, reached from the menu, and the older page
+// The store: the coin store New_Store_Scene_Alrerix, reached from the menu, and the older page
 // Store_Scene; and the rules they rest on (product lists, coin purchases, billing answers, offer-wall coins).
-public class StoreJobTests {
+public class StoreTests {
     // The store as a player reaches it: the menu (first-run defaults), the player's coins and goods, then Store.
     static void OpenStore(int coins, Action goods = null) {
         Fresh.Start("MainMenu");
@@ -29,10 +29,10 @@ public class StoreJobTests {
     static int[] List(PlayerPrefsKeys key) { return ProductsManager.Instance.GetGoodsIndexList(key).ToArray(); }
     static void SetList(PlayerPrefsKeys key, string indexes) { PlayerPrefs.SetString(key.ToString(), indexes); }
 
-    // Job 21: the store visit's achievement, shelves laid out from the product data, a tapped product turns and
+    // The store visit's achievement, shelves laid out from the product data, a tapped product turns and
     // shows its name, description and buy button, scrolling goes on after the release, back and Escape.
     [Fact]
-    public void Job21_Browse() {
+    public void BrowseShelves() {
         OpenStore(0);
         Assert.Contains((int)AchievementIDs.StoreView, OpenFeintFacade.Achievements);
         Run("tap BallsButton");
@@ -67,10 +67,10 @@ public class StoreJobTests {
         Assert.Equal("MainMenu", Application.loadedLevelName);
     }
 
-    // Job 22: Yes unlocks and activates the ball, takes the coins, unlocks the achievement and refreshes the
+    // Yes unlocks and activates the ball, takes the coins, unlocks the achievement and refreshes the
     // labels; an insta-bumper pack adds its uses.
     [Fact]
-    public void Job22_BuyWithCoins() {
+    public void BuyWithCoins() {
         OpenStore(3000);
         Run("tap BallsButton", "tap GameGoodBG1/BallItem", "tap ButtonBuy");
         Assert.Equal("Would you like to buy Ball 2 \n for 2500 coins?", Text("Message"));
@@ -109,10 +109,10 @@ public class StoreJobTests {
         Assert.Contains("Store/Cancelled/Ball2/0", GoogleAnalyticsFacade.Events);
     }
 
-    // Job 23: an owned ball switches off but the last active one stays on; an alley switched on switches the
+    // An owned ball switches off but the last active one stays on; an alley switched on switches the
     // other off; bumper mode switches off and on.
     [Fact]
-    public void Job23_Activate() {
+    public void ActivateOwnedGoods() {
         OpenStore(0, () => {
             SetList(PlayerPrefsKeys.BallsUnlocked, "0 1 ");
             SetList(PlayerPrefsKeys.BallsActivated, "0 1 ");
@@ -156,9 +156,9 @@ public class StoreJobTests {
         Assert.Equal(0, State("Alley1/GameGoodToggleButton"));
     }
 
-    // Job 24: with the billing unpaid, every money purchase is asked for and answered "Purchase canceled".
+    // With the billing unpaid, every money purchase is asked for and answered "Purchase canceled".
     [Fact]
-    public void Job24_BuyWithMoneyUnpaid() {
+    public void BuyWithMoneyUnpaid() {
         OpenStore(0);
         Run("tap CoinsButton", "tap Coin2", "tap ButtonBuy");
         Assert.Equal("Purchase canceled", Text("Message"));
@@ -222,9 +222,9 @@ public class StoreJobTests {
         }
     }
 
-    // Job 25: the offers button opens the wall; once it closes, the new offer coins are credited and shown.
+    // The offers button opens the wall; once it closes, the new offer coins are credited and shown.
     [Fact]
-    public void Job25_OfferWall() {
+    public void OfferWall() {
         OpenStore(50);
         TapJoy.Balance = 300;
         Run("tap OffersButton");
@@ -285,10 +285,10 @@ public class StoreJobTests {
         }
     }
 
-    // Job 26: the older page fills its slots (names, prices, owned goods without price and buy button), the
+    // The older page fills its slots (names, prices, owned goods without price and buy button), the
     // coins label, its tabs switch panels, and a purchase refreshes the slot and the label.
     [Fact]
-    public void Job26_OlderStorePage() {
+    public void OlderStorePage() {
         Fresh.Start("MainMenu");
         PlayerPrefs.SetInt(PlayerPrefsKeys.CoinsLeft.ToString(), 2600);
         Run("load Store_Scene", "wait 0.5");

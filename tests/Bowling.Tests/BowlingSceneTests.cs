@@ -2,9 +2,9 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 9-20 (the bowling scene), played from the menu by typed input, and the rules they rest on:
+// The bowling scene, played from the menu by typed input, and the rules they rest on:
 // ThrowInput's clamps, BallSwinger's states, TipCollision's fall rule, the rating dialog's once-only rule.
-public class BowlingJobTests {
+public class BowlingSceneTests {
     // A first run from the splash screen to a new game; options are typed on the new-game screen.
     static void StartGame(params string[] options) {
         Globals.goldenPinSpawnFrequency = 0;
@@ -61,7 +61,7 @@ public class BowlingJobTests {
         return text.IsHidden() ? "" : text.Text;
     }
 
-    // Job 9: aim sideways, swing and throw by swipe, the ball rolls (and hooks), knocked pins are
+    // Aim sideways, swing and throw by swipe, the ball rolls (and hooks), knocked pins are
     // counted, standing pins are re-spotted, a new turn gets a fresh rack.
     [Fact]
     public void ThrowRollsTheBallAndCountsTheKnockedPins() {
@@ -92,7 +92,7 @@ public class BowlingJobTests {
         Assert.Equal(10, PinsStanding);
     }
 
-    // Job 10: two players take turns frame by frame; the card shows marks, rolls, running totals and
+    // Two players take turns frame by frame; the card shows marks, rolls, running totals and
     // the team total; the names are on the HUD and the card.
     [Fact]
     public void ScoreCardCountsTurnsMarksAndTotals() {
@@ -127,7 +127,7 @@ public class BowlingJobTests {
         Assert.Contains("player_name_2: Bob", screen);
     }
 
-    // Job 11: the big screen's panels, pin count and pin diagram (the game-end panel: job 14).
+    // The big screen's panels, pin count and pin diagram (the game-end panel: see the game-over menu).
     [Fact]
     public void BigScreenShowsPanelsCountAndPinDiagram() {
         StartWithoutTutorial();
@@ -149,7 +149,7 @@ public class BowlingJobTests {
         Assert.Contains("BigScreen: TURKEY!", Show());
     }
 
-    // Job 12: rolling, impact, pit, announcer and crowd sounds, the background music, all paused with
+    // Rolling, impact, pit, announcer and crowd sounds, the background music, all paused with
     // the game; the pause menu's sound and music toggles.
     [Fact]
     public void SoundsFollowTheThrowAndThePause() {
@@ -185,7 +185,7 @@ public class BowlingJobTests {
         Assert.Equal(0f, Sound("GameMusic2").volume);
     }
 
-    // Job 13: a golden rack pays its frames' score again as coins; the coins are credited and shown,
+    // A golden rack pays its frames' score again as coins; the coins are credited and shown,
     // the score submitted; No goes to the store.
     [Fact]
     public void GoldenRacksPayExtraCoinsAtTheEnd() {
@@ -202,7 +202,7 @@ public class BowlingJobTests {
         Assert.Equal("New_Store_Scene_Alrerix", Application.loadedLevelName);
     }
 
-    // Job 14: the game-over menu: Score (card, then back), Rematch (through the confirm dialog while
+    // The game-over menu: Score (card, then back), Rematch (through the confirm dialog while
     // paused, straight otherwise), Menu.
     [Fact]
     public void GameOverOffersScoreRematchAndMenu() {
@@ -235,7 +235,7 @@ public class BowlingJobTests {
         Assert.Equal("MainMenu", Application.loadedLevelName);
     }
 
-    // Job 15: pause stops time and shows the pause menu; the score card from the pause menu; the
+    // Pause stops time and shows the pause menu; the score card from the pause menu; the
     // OpenFeint buttons; restart and exit ask first.
     [Fact]
     public void PauseStopsTheGameAndOffersItsMenu() {
@@ -272,7 +272,7 @@ public class BowlingJobTests {
         Assert.Equal("MainMenu", Application.loadedLevelName);
     }
 
-    // Job 16: help pages: open, next and previous, the index and its chapters, the mail link, close.
+    // Help pages: open, next and previous, the index and its chapters, the mail link, close.
     [Fact]
     public void HelpPagesTurnAndClose() {
         StartWithoutTutorial();
@@ -298,7 +298,7 @@ public class BowlingJobTests {
         Assert.Contains("Resume", screen);
     }
 
-    // Job 17: the first run guides a straight throw, then a hook (a straight one repeats the hook
+    // The first run guides a straight throw, then a hook (a straight one repeats the hook
     // part), then restarts the match.
     [Fact]
     public void FirstRunTutorialGuidesStraightAndHookThrows() {
@@ -327,7 +327,7 @@ public class BowlingJobTests {
         Assert.Equal("1", Cell(1, 1, "roll01"));
     }
 
-    // Job 17: Skip ends the tutorial at once and starts the match.
+    // Skip ends the tutorial at once and starts the match.
     [Fact]
     public void SkipEndsTheTutorial() {
         StartGame();
@@ -336,7 +336,7 @@ public class BowlingJobTests {
         Assert.DoesNotContain("TutorialText", Show());
     }
 
-    // Job 18: insta-bumper uses (count shown, one a throw, button hidden at zero), and bumper mode.
+    // Insta-bumper uses (count shown, one a throw, button hidden at zero), and bumper mode.
     [Fact]
     public void InstaBumperSpendsOneUseAThrowAndBumperModeKeepsBumpersUp() {
         StartGame();
@@ -365,7 +365,7 @@ public class BowlingJobTests {
         Assert.DoesNotContain("GUTTER!", Show());
     }
 
-    // Job 19: after ten frames of a one-player game the rating dialog asks once; YES is saved.
+    // After ten frames of a one-player game the rating dialog asks once; YES is saved.
     [Fact]
     public void RatingDialogAsksAfterTenFrames() {
         StartWithoutTutorial();
@@ -378,7 +378,7 @@ public class BowlingJobTests {
         Assert.Contains("Single Player Mode/Rating/YES/1", GoogleAnalyticsFacade.Events);
     }
 
-    // Job 20: the achievements a game unlocks: strikes, first-frame strike, hook, turkey, gutter,
+    // The achievements a game unlocks: strikes, first-frame strike, hook, turkey, gutter,
     // single-pin frame, spare, split cleared, ball between two pins.
     [Fact]
     public void AchievementsUnlockFromPlay() {

@@ -8,9 +8,9 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-8 and 27 (splash, menu, sound button, navigation, loading scene, credits, new game options, start, ads and notices),
+// The splash, menu, sound button, navigation, loading scene, credits, new game options, start, ads and notices,
 // the remote ad switch and the saved player names.
-public class MenuJobTests {
+public class MenuTests {
     static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
     static bool Shown(string name) { return GameObject.Find(name) != null; }
     static bool Chosen(string name) { return GameObject.Find(name).GetComponent<UIRadioBtn>().Value; }
@@ -21,14 +21,14 @@ public class MenuJobTests {
         Run("tap Play", "wait 0.5");
     }
 
-    // Job 1: the splash scene goes on to the main menu.
+    // The splash scene goes on to the main menu.
     [Fact]
     public void SplashLoadsTheMenu() {
         Fresh.Start("Splash");
         Assert.Equal("MainMenu", Application.loadedLevelName);
     }
 
-    // Job 2: the first menu start seeds the product lists and the tutorial flag; an upgraded owner of pin 6
+    // The first menu start seeds the product lists and the tutorial flag; an upgraded owner of pin 6
     // loses it, gets 60000 coins and the notice, once.
     [Fact]
     public void MenuStartSeedsDefaultsAndRefundsTheGoldenPinOnce() {
@@ -58,7 +58,7 @@ public class MenuJobTests {
         Assert.Equal(61500, PlayerPrefs.GetInt("CoinsLeft"));
     }
 
-    // Job 3 (menu part): the sound button saves IsMute and sets the volume; the next menu start restores both.
+    // The sound button saves IsMute and sets the volume; the next menu start restores both.
     [Fact]
     public void SoundButtonMutesAndIsRemembered() {
         Fresh.Start("MainMenu");
@@ -73,7 +73,7 @@ public class MenuJobTests {
         Assert.Equal(1f, AudioListener.volume);
     }
 
-    // Job 4: Play, Store and Credits change scene, Leaderboards and Achievements open OpenFeint, Escape quits.
+    // Play, Store and Credits change scene, Leaderboards and Achievements open OpenFeint, Escape quits.
     [Fact]
     public void MenuButtonsNavigate() {
         Fresh.Start("MainMenu");
@@ -87,7 +87,7 @@ public class MenuJobTests {
         Assert.True(Host.QuitRequested);
     }
 
-    // Job 5: the loading scene loads the scene SceneToLoad names; unknown values load the game.
+    // The loading scene loads the scene SceneToLoad names; unknown values load the game.
     [Theory]
     [InlineData(0, "New_Bowling_Scene")]
     [InlineData(1, "New_Store_Scene_Alrerix")]
@@ -100,7 +100,7 @@ public class MenuJobTests {
         Assert.Equal(scene, Application.loadedLevelName);
     }
 
-    // Job 6: the credits unlock their achievement; the back button and Escape return to the menu.
+    // The credits unlock their achievement; the back button and Escape return to the menu.
     [Fact]
     public void CreditsUnlockAndReturn() {
         Fresh.Start("MainMenu");
@@ -112,7 +112,7 @@ public class MenuJobTests {
         Assert.Equal("MainMenu", Application.loadedLevelName);
     }
 
-    // Job 7: rows are added and removed, a remembered name fills a row the first time only, the player count
+    // Rows are added and removed, a remembered name fills a row the first time only, the player count
     // switches 3/10 frames, blank names are refilled, Escape returns to the menu.
     [Fact]
     public void OptionsRowsNamesAndFrames() {
@@ -140,7 +140,7 @@ public class MenuJobTests {
         Assert.Equal("MainMenu", Application.loadedLevelName);
     }
 
-    // Job 8: Start saves the shown names, sets the frames, builds the players, stops the menu music and loads the
+    // Start saves the shown names, sets the frames, builds the players, stops the menu music and loads the
     // game through the loading scene.
     [Fact]
     public void StartPlayBuildsTheGame() {
@@ -157,7 +157,7 @@ public class MenuJobTests {
         Assert.Contains("Game Modes/Number of Frames/3 frames game/1", GoogleAnalyticsFacade.Events);
     }
 
-    // Job 27: a banner click pauses time until it closes; both networks failing turn the offline ad on; the no-ads
+    // A banner click pauses time until it closes; both networks failing turn the offline ad on; the no-ads
     // message shows once; the golden-pin notice mails and closes.
     [Fact]
     public void AdCallbacksAndNotices() {
