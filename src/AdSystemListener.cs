@@ -83,11 +83,11 @@ public class AdSystemListener : MonoBehaviour {
 		// then flags it only once.
 		if(iAdFailed && adMobFailed && !showedOfflineAd) {
 
-			GameObject temp = GameObject.Find("OfflineAd");
+			GameObject offlineAd = GameObject.Find("OfflineAd");
 			Debug.Log("Show Offline Ad!");
-			if(temp != null) {
+			if(offlineAd != null) {
 				Debug.Log("Show Offline Ad! 2");
-				temp.GetComponent<OfflineAd>().Enable(string.Empty);
+				offlineAd.GetComponent<OfflineAd>().Enable(string.Empty);
 				showedOfflineAd = true;
 			}
 		}

@@ -41,23 +41,23 @@ public class BallEffect : MonoBehaviour {
             // is the mean of entries 0 and 1.
             float relativePosition = (ball.position.z - startZ) / (maxZ - startZ);
 
-            int index1 = (int)(relativePosition * (laneParams.Length - 1));
-            int index2 = index1 + 1;
+            int lowerIndex = (int)(relativePosition * (laneParams.Length - 1));
+            int upperIndex = lowerIndex + 1;
 
-            if (index2 >= laneParams.Length)
+            if (upperIndex >= laneParams.Length)
             {
-                index2 = index1 = laneParams.Length - 1;
+                upperIndex = lowerIndex = laneParams.Length - 1;
             }
 
-            if (index1 < 0)
+            if (lowerIndex < 0)
             {
-                index1 = index2 = 0;
+                lowerIndex = upperIndex = 0;
             }
 
-            float relative2Param = relativePosition * (laneParams.Length - 1) - index1;
+            float upperWeight = relativePosition * (laneParams.Length - 1) - lowerIndex;
 
-            currentEffect = (1-relative2Param)*laneParams[index1] + 
-                            (relative2Param)*laneParams[index2];
+            currentEffect = (1-upperWeight)*laneParams[lowerIndex] + 
+                            (upperWeight)*laneParams[upperIndex];
         }
         else
         {

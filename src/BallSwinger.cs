@@ -288,10 +288,9 @@ public class BallSwinger
     /// </summary>
     private void CalculateBallPosition()
     {
-        float actualInverseHeight = inverseBallHeight;
-        float radiusSquared = radius * radius - actualInverseHeight * actualInverseHeight;
+        float zOffsetSquared = radius * radius - inverseBallHeight * inverseBallHeight;
 
-        if (radiusSquared > 0)
+        if (zOffsetSquared > 0)
         {
             if (_tutorialManager.SecondPartTutorial)
             {
@@ -305,7 +304,7 @@ public class BallSwinger
             Vector3 result = circleCenter;
             result.x = ball.position.x;
             result.y = circleCenter.y - inverseBallHeight;
-            result.z = circleCenter.z - Mathf.Sqrt(radiusSquared);
+            result.z = circleCenter.z - Mathf.Sqrt(zOffsetSquared);
 
 			// y is kept between 0.284 and the centre height; x is never changed here.
 			if (result.y < 0.284f)

@@ -187,7 +187,7 @@ public class BigScreenManager : MonoBehaviour
   
   public void UpdateBigScreen(Frame currentFrame, bool[] fallenPins, int rollFallenPins)
   {
-    bool splitNumbers= false;
+    bool isPlainRoll= false;
   	_fallenPins = fallenPins;
   	if(GameObject.Find("Screen_Pins") != null)GameObject.Find("Screen_Pins").GetComponent<PinsOnScreenManager>().RefreshPins(_fallenPins);
     GameManager gameManager = (GameObject.Find("Game Manager")).GetComponent<GameManager>();
@@ -213,7 +213,7 @@ public class BigScreenManager : MonoBehaviour
       }
       else
       {
-        splitNumbers = true;
+        isPlainRoll = true;
         // When the first roll took no pins, this roll's own count is shown; a count of one shows
         // no number.
         if (currentFrame.FirstRollFallenPins() <= 0)
@@ -231,7 +231,7 @@ public class BigScreenManager : MonoBehaviour
     }
     
     // The pin display stays only for plain rolls that show a number; every named panel hides it.
-    if (!splitNumbers) RemoveScreenPins();
+    if (!isPlainRoll) RemoveScreenPins();
   }
   
   private void ShowFallenPinsNumber()

@@ -25,9 +25,9 @@ public class CoinRotator : ObjectRotator
 
     public override void StopAllProducts()
     {
-        foreach (Transform transform in products)
+        foreach (Transform product in products)
         {
-            Globals.Instance().ToggleChildren(false, transform);
+            Globals.Instance().ToggleChildren(false, product);
         }
     }
 

@@ -158,13 +158,13 @@ public class Frame {
     /// when false, every listed pin must have fallen. An empty list gives true. FallenPinsArray
     /// must hold every listed index.
     /// </summary>
-    private bool pinsOnArray(List<int> pPinsArray, int pIndex, bool pIsCheckingFallenPins) {
+    private bool pinsOnArray(List<int> pPinsArray, int pIndex, bool pIsCheckingStandingPins) {
         if (pIndex >= pPinsArray.Count)
             return true;
-        if ((pIsCheckingFallenPins ? _rolls[0].FallenPinsArray[pPinsArray[pIndex]] : !_rolls[0].FallenPinsArray[pPinsArray[pIndex]]))
+        if ((pIsCheckingStandingPins ? _rolls[0].FallenPinsArray[pPinsArray[pIndex]] : !_rolls[0].FallenPinsArray[pPinsArray[pIndex]]))
             return false;
 
-        return pinsOnArray(pPinsArray, ++pIndex, pIsCheckingFallenPins);
+        return pinsOnArray(pPinsArray, ++pIndex, pIsCheckingStandingPins);
     }
 
     /// <summary>

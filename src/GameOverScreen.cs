@@ -27,8 +27,8 @@ public class GameOverScreen : MonoBehaviour {
 
             for (int j = 0; j < child.GetChildCount(); j++)
             {
-                var childChild = child.GetChild(j);
-                childChild.gameObject.active = activate;
+                var grandchild = child.GetChild(j);
+                grandchild.gameObject.active = activate;
             }
         }
 

@@ -7,9 +7,9 @@ public class MusicRotator : ObjectRotator
     /// </summary>
     void Start()
     {
-        foreach (Transform transform in products)
+        foreach (Transform product in products)
         {
-            transform.GetChild(0).GetComponent<Animation>().wrapMode = WrapMode.Loop;
+            product.GetChild(0).GetComponent<Animation>().wrapMode = WrapMode.Loop;
         }
     }
 
@@ -36,12 +36,12 @@ public class MusicRotator : ObjectRotator
 
     void StopAllAnimations()
     {
-        foreach (Transform transform in products)
+        foreach (Transform product in products)
         {
-            Animation anim = transform.GetChild(0).GetComponent<Animation>();
+            Animation anim = product.GetChild(0).GetComponent<Animation>();
 
             //seems to be necessary to keep the position the same
-            transform.GetChild(0).position = new Vector3(0.006548862f, transform.GetChild(0).position.y, transform.GetChild(0).position.z);
+            product.GetChild(0).position = new Vector3(0.006548862f, product.GetChild(0).position.y, product.GetChild(0).position.z);
 
             if (anim != null)
             {

@@ -75,9 +75,9 @@ public abstract class ObjectRotator : MonoBehaviour
 
     public virtual void StopAllProducts()
     {
-        foreach (Transform transform in products)
+        foreach (Transform product in products)
         {
-            transform.rigidbody.angularVelocity = new Vector3(0, 0, 0);
+            product.rigidbody.angularVelocity = new Vector3(0, 0, 0);
         }
     }
 

@@ -37,13 +37,13 @@ public class PlayerDAO : MonoBehaviour {
 		return result;
 	}
 	
-	public void SavePlayersNames (List<string> _playerNames)
+	public void SavePlayersNames (List<string> playerNames)
 	{
 		// Only the new count is written; older entries past it remain stored but are never read.
-		PlayerPrefs.SetInt ("players", _playerNames.Count);
-		for (int i = 0; i < _playerNames.Count; i++)
+		PlayerPrefs.SetInt ("players", playerNames.Count);
+		for (int i = 0; i < playerNames.Count; i++)
 		{
-			PlayerPrefs.SetString ("player" + i, _playerNames [i]);
+			PlayerPrefs.SetString ("player" + i, playerNames [i]);
 		}
 		PlayerPrefs.Save ();
 	}

@@ -126,20 +126,20 @@ public class PlayerNamesScript : MonoBehaviour {
         }
 
 
-        List<string> pName = new List<string>();
-        List<string> pScore = new List<string>();
+        List<string> emptyNameSlots = new List<string>();
+        List<string> emptyScoreSlots = new List<string>();
         // i carries on from the loop above, so only the slots past the player count are collected
         // and hidden.
         for (; i < GameManager.MaxPlayers; i++)
         {
-            pName.Add("p" + (i+1));
-            pScore.Add("Player" + (i + 1) + "Score");
+            emptyNameSlots.Add("p" + (i+1));
+            emptyScoreSlots.Add("Player" + (i + 1) + "Score");
         }
             
-        if (pName.Count > 0)
+        if (emptyNameSlots.Count > 0)
         {
-            ToggleSpecificChildren(false, playerNames.transform, pName);
-            ToggleSpecificChildren(false, playerScores.transform, pScore);
+            ToggleSpecificChildren(false, playerNames.transform, emptyNameSlots);
+            ToggleSpecificChildren(false, playerScores.transform, emptyScoreSlots);
         }
 
         // Moves the HUD down 1.4 for each empty slot plus one. For example, with MaxPlayers 4 and

@@ -47,15 +47,14 @@ public class ScoreManager : MonoBehaviour, IRowPlayedListener {
 		// Always true right after the reset above, so the card is shown on every restart.
 		if (!ScoreTableIsHidden) {
 				ScoreTableIsHidden = true;
-				SetScoreVisible(true); }
+				SetScoreHidden(true); }
 		Globals.Instance().ToggleChildren(false, teamPointsBG);
 	}
 
 	/// <summary>
-	/// The name is misleading: it passes visible to Hide, so true hides the inner sprites. Row
-	/// backgrounds are hidden regardless.
+	/// True hides the inner sprites, false shows them. Row backgrounds are hidden regardless.
 	/// </summary>
-	public void SetScoreVisible(bool visible)
+	public void SetScoreHidden(bool hide)
 	{
 		for(int i = 0; i < scoreScrollList.Count; i++)
 		{   // Each row
@@ -72,14 +71,14 @@ public class ScoreManager : MonoBehaviour, IRowPlayedListener {
 					
 					if(sprite != null)
 					{
-						sprite.Hide(visible); continue;
+						sprite.Hide(hide); continue;
 					}
 					
 					SpriteText textsprite = innergameobject.GetComponent<SpriteText>();
 
 					if(textsprite != null)
 					{
-						textsprite.Hide(visible); continue;
+						textsprite.Hide(hide); continue;
 					}
 					
 					Debug.Log("Unknown component inside Score GameObject!");
@@ -187,20 +186,20 @@ public class ScoreManager : MonoBehaviour, IRowPlayedListener {
 		Globals.Instance().ToggleChildren(false, hudGameOverScoreButtons);
 	}
 	
-	private void ToggleFrameChildren(bool visible, Transform pParent) {
+	private void ToggleFrameChildren(bool hide, Transform pParent) {
 
-		pParent.GetComponent<PackedSprite>().Hide(visible);
+		pParent.GetComponent<PackedSprite>().Hide(hide);
 
 		foreach (Transform t in pParent) {
 
 			PackedSprite sprite = t.GetComponent<PackedSprite>();
 			if (sprite != null) {
-				sprite.Hide(visible); continue;
+				sprite.Hide(hide); continue;
 			}
 
 			SpriteText textsprite = t.GetComponent<SpriteText>();
 			if (textsprite != null) {
-				textsprite.Hide(visible); continue;
+				textsprite.Hide(hide); continue;
 			}
 
 			Debug.Log("Unknown component inside Score GameObject!");
@@ -208,15 +207,15 @@ public class ScoreManager : MonoBehaviour, IRowPlayedListener {
 	}
 
 	/// <summary>
-	/// Like SetScoreVisible, visible is passed straight to Hide. Player rows are children named
+	/// Like SetScoreHidden, hide is passed straight to Hide. Player rows are children named
 	/// from "1".
 	/// </summary>
-	private void HideFrame(bool visible, int playerIndex, int frame, int roll) {
+	private void HideFrame(bool hide, int playerIndex, int frame, int roll) {
 		
 		Transform currentTransform = scoreScrollList.GetItem(frame).transform.FindChild((playerIndex+1).ToString());
 		Debug.Log("current player id: " + playerIndex + ", object name: " + currentTransform.name);
 
-		currentTransform.GetComponent<PackedSprite>().Hide(visible);
+		currentTransform.GetComponent<PackedSprite>().Hide(hide);
 		
 		// Roll 1
 		int firstRollPins = Globals.Instance().thePlayerGroup.GetFirstRollPins(playerIndex, frame);
@@ -303,15 +302,15 @@ public class ScoreManager : MonoBehaviour, IRowPlayedListener {
 		if (_framesAdded.Count < frame) {
 			// The frame equal to maxFrames uses lastColumn, which has the extra roll slot.
 			if (frame < Globals.Instance().thePlayerGroup.maxFrames) {
-				GameObject temp = (GameObject)Instantiate(column);
-				HideSprites(temp, true);
-					temp.transform.FindChild("frame_number").GetComponentInChildren<SpriteText>().Text = frame.ToString();
-				scoreScrollList.AddItem(temp);
+				GameObject newColumn = (GameObject)Instantiate(column);
+				HideSprites(newColumn, true);
+					newColumn.transform.FindChild("frame_number").GetComponentInChildren<SpriteText>().Text = frame.ToString();
+				scoreScrollList.AddItem(newColumn);
 			} else {
-				GameObject temp = (GameObject)Instantiate(lastColumn);
-				HideSprites(temp, true);
-				temp.transform.Find("frame_number").GetComponentInChildren<SpriteText>().Text = frame.ToString();
-				scoreScrollList.AddItem(temp);
+				GameObject newColumn = (GameObject)Instantiate(lastColumn);
+				HideSprites(newColumn, true);
+				newColumn.transform.Find("frame_number").GetComponentInChildren<SpriteText>().Text = frame.ToString();
+				scoreScrollList.AddItem(newColumn);
 			}
 			_framesAdded.Add(frame);
 			// The end spacing grows with the frame count so that scrolling to the end shows the
@@ -321,7 +320,7 @@ public class ScoreManager : MonoBehaviour, IRowPlayedListener {
 		}
 	}
 	
-	private void HideSprites(GameObject pColumn, bool pValue)
+	private void HideSprites(GameObject pColumn, bool pHide)
 	{
 		for(int j = 0; j < pColumn.transform.GetChildCount(); j++)
 		{    // Each child of the row
@@ -334,14 +333,14 @@ public class ScoreManager : MonoBehaviour, IRowPlayedListener {
 				
 				if(sprite != null)
 				{
-					sprite.Hide(pValue); continue;
+					sprite.Hide(pHide); continue;
 				}
 				
 				SpriteText textsprite = innergameobject.GetComponent<SpriteText>();
 				
 				if(textsprite != null)
 				{
-					textsprite.Hide(pValue); continue;
+					textsprite.Hide(pHide); continue;
 				}
 				
 				Debug.Log("Unknown component inside Score GameObject!");

@@ -29,43 +29,43 @@ public class Scorer
 		
 		if (_frames.Count >= 3)
 		{
-			Frame framest = _frames [_frames.Count - 3];
-			Frame switchframe = _frames [_frames.Count - 2];
+			Frame prevFrameBeforeLast = _frames [_frames.Count - 3];
+			Frame prevFrame = _frames [_frames.Count - 2];
 			
 			
-			if (framest != null)
+			if (prevFrameBeforeLast != null)
 			{				
 				// A strike two frames back waiting for its score: with two strikes in a row it
 				// takes 10 + 10 + the next first ball, so X, X, 7 gives the first frame 27.
-				if (framest.IsStrike () && framest.score == -1)
+				if (prevFrameBeforeLast.IsStrike () && prevFrameBeforeLast.score == -1)
 				{
-					if (switchframe.IsStrike ()) {
-						framest.score = framest.TotalFallenPins () + switchframe.TotalFallenPins () + frame.FirstRollFallenPins ();
-						if (!frame.IsStrike () && switchframe.score == -1)
+					if (prevFrame.IsStrike ()) {
+						prevFrameBeforeLast.score = prevFrameBeforeLast.TotalFallenPins () + prevFrame.TotalFallenPins () + frame.FirstRollFallenPins ();
+						if (!frame.IsStrike () && prevFrame.score == -1)
 						{
 							// Near the end of the game the last frame may hold a third ball, so
 							// only its first two balls count as the strike bonus.
 							if (_frames.Count >= Globals.Instance().thePlayerGroup.maxFrames - 2) {
-								switchframe.score = switchframe.TotalFallenPins () + frame.FirstRollFallenPins () + frame.SecondRollFallenPins ();
+								prevFrame.score = prevFrame.TotalFallenPins () + frame.FirstRollFallenPins () + frame.SecondRollFallenPins ();
 							} else {
-								switchframe.score = switchframe.TotalFallenPins () + frame.TotalFallenPins ();
+								prevFrame.score = prevFrame.TotalFallenPins () + frame.TotalFallenPins ();
 							}
 						}
 					} else {
-						framest.score = framest.TotalFallenPins () + switchframe.TotalFallenPins ();
+						prevFrameBeforeLast.score = prevFrameBeforeLast.TotalFallenPins () + prevFrame.TotalFallenPins ();
 					}
 				}
 				else
 				{
-					ScorePreviousFrame(switchframe, frame);
+					ScorePreviousFrame(prevFrame, frame);
 				}
 				
 			}
 		} 
 		else if (_frames.Count >= 2)
 		{	
-			Frame switchframe = _frames [_frames.Count - 2];
-			ScorePreviousFrame(switchframe, frame);
+			Frame prevFrame = _frames [_frames.Count - 2];
+			ScorePreviousFrame(prevFrame, frame);
 		}
 		
 		// Before the last frame a strike or spare stays at -1 until later balls arrive; in the

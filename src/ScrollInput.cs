@@ -76,20 +76,20 @@ public class ScrollInput : MonoBehaviour
 			_dragTime = 0f;
 			_deccelerationY = 0f;
 			_maxDeltaY = 0f;
-			Vector3 tempCoordinates = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, - Camera.main.transform.position.z));
-			deltaY = yMultiplier * tempCoordinates.y - _lastY;
-			_lastY = yMultiplier * tempCoordinates.y;
+			Vector3 pointerWorldPosition = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, - Camera.main.transform.position.z));
+			deltaY = yMultiplier * pointerWorldPosition.y - _lastY;
+			_lastY = yMultiplier * pointerWorldPosition.y;
 		}
 		else if (Input.GetMouseButton(0))
 		{
 			_touchTime += Time.deltaTime;
-			Vector3 tempCoordinates = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, - Camera.main.transform.position.z));
-			deltaY = yMultiplier * tempCoordinates.y - _lastY;
+			Vector3 pointerWorldPosition = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, - Camera.main.transform.position.z));
+			deltaY = yMultiplier * pointerWorldPosition.y - _lastY;
 			if (Mathf.Abs(_maxDeltaY) < Mathf.Abs(deltaY))
 			{
 				_maxDeltaY = deltaY;		
 			}
-			_lastY = yMultiplier * tempCoordinates.y;			
+			_lastY = yMultiplier * pointerWorldPosition.y;			
 			// A step that would leave the bounds is dropped whole, not clamped, so the view stops
 			// a little short of the edge.
 			if (_scrollY - deltaY >= _minYOffset && _scrollY - deltaY <= _maxYOffset)

@@ -54,8 +54,8 @@ public class TapJoyResponse : MonoBehaviour
 		{
 			// New offer coins are added to the stored balance, then saved, so they survive a
 			// restart.
-			int _newCoins = TapJoy.getNewCoins(PlayerPrefsKeys.TapJoyCoins.ToString());
-			PlayerPrefs.SetInt(PlayerPrefsKeys.CoinsLeft.ToString(), PlayerPrefs.GetInt(PlayerPrefsKeys.CoinsLeft.ToString(), 0) + _newCoins);
+			int newCoins = TapJoy.getNewCoins(PlayerPrefsKeys.TapJoyCoins.ToString());
+			PlayerPrefs.SetInt(PlayerPrefsKeys.CoinsLeft.ToString(), PlayerPrefs.GetInt(PlayerPrefsKeys.CoinsLeft.ToString(), 0) + newCoins);
 			userCoins.Text = PlayerPrefs.GetInt(PlayerPrefsKeys.CoinsLeft.ToString()).ToString();
 			PlayerPrefs.Save();
 		}

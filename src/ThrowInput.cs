@@ -188,12 +188,12 @@ public class ThrowInput {
 		
 		// Sideways movement is divided by ten times the forward scale, so a swipe of equal length
 		// turns the ball far less than it speeds it forward.
-		float length = 10.0f* inputScaleZ;
+		float inputScaleX = 10.0f* inputScaleZ;
 		
 		// Velocity is measured over the first third of the swipe only, as displacement divided by
 		// the time stamp stored in z. Point 0 is the time origin, so with 9 points, index 3 is
 		// used; dx 0.5 over z 0.15 with inputScaleZ 1 gives x = 0.5/(10*0.15) ≈ 0.33.
-		float velocityX = (swipePoints[swipeIndex].x - swipePoints[0].x) / (length * swipePoints[swipeIndex].z);
+		float velocityX = (swipePoints[swipeIndex].x - swipePoints[0].x) / (inputScaleX * swipePoints[swipeIndex].z);
 		float velocityZ = (swipePoints[swipeIndex].y - swipePoints[0].y) / (inputScaleZ * swipePoints[swipeIndex].z);
 		
 		 
