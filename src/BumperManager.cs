@@ -30,7 +30,7 @@ public class BumperManager : MonoBehaviour
 		else
 			newBumper = (GameObject) Instantiate(Resources.Load("Bumper_Diner"));
 		_bumperRight = newBumper.transform.FindChild("Bumper_Right");
-		_bumperLeft = newBumper.transform.FindChild("Bumper_Left"); ;
+		_bumperLeft = newBumper.transform.FindChild("Bumper_Left");
 		
 		_bumperRightAnimation = _bumperRight.GetComponent<Animation>();
 		_bumperLeftAnimation = _bumperLeft.GetComponent<Animation>();

@@ -33,9 +33,9 @@ public class GameGoodListCreator : MonoBehaviour {
                     // Each new row also gets its own copy of the first background strip.
                     Transform mainBG = bg.GetChild(0);
                     GameObject bgNew = (GameObject)Instantiate(mainBG.gameObject);
-                    // i is a multiple of three here, so yOffset * i / 3 equals yOffset * row; for
-                    // i = 6 it is 4.2.
-                    bgNew.transform.position = new Vector3(mainBG.position.x, mainBG.position.y - (yOffset * i/3), mainBG.position.z);
+                    // i is a multiple of three here, so yOffset * i / goodsPerRow equals yOffset * row;
+                    // for i = 6 it is 4.2.
+                    bgNew.transform.position = new Vector3(mainBG.position.x, mainBG.position.y - (yOffset * i/goodsPerRow), mainBG.position.z);
                     bgNew.transform.parent = bg;
                     // Rows are named BG1, BG2 and so on, counting from one.
                     bgNew.name = "BG"+(i / goodsPerRow + 1);
@@ -53,7 +53,6 @@ public class GameGoodListCreator : MonoBehaviour {
             currentBG.transform.parent = purchaseProductManager;
             currentBG.name = "GameGoodBG" + i;
             
-            Vector3 bgPosition = currentBG.transform.position;
             // The template's position is used rather than the clone's, and only y moves with the
             // row.
             currentBG.transform.position = new Vector3(sourceBG.transform.position.x, sourceBG.transform.position.y - (yOffset * row), sourceBG.transform.position.z);

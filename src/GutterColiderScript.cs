@@ -14,11 +14,9 @@ public class GutterColiderScript : MonoBehaviour
 		
 			Rigidbody ball = other.rigidbody;
 			//maintain the velocity on the z plane
-			Vector3 newv = new Vector3( 0 , 0 , ball.velocity.z);
-			ball.velocity = newv;
+			ball.velocity = new Vector3( 0 , 0 , ball.velocity.z);
 			//spining of the ball
-			Vector3 newav = new Vector3(5,0,0);
-			ball.angularVelocity = newav;
+			ball.angularVelocity = new Vector3(5,0,0);
 			GameManager.ballOnGutter = true;
 			playSound();
 		}	

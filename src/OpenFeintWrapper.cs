@@ -72,9 +72,8 @@ public class OpenFeintWrapper {
             int count = javaObject.Call<int>("size", new object[0]);
             if (count > 0)
             {
-                AndroidJavaObject obj2 = javaObject.Call<AndroidJavaObject>("get", new object[] { 0 });
-                long num1 = obj2.Get<long>("score");;
-                return num1;
+                AndroidJavaObject firstEntry = javaObject.Call<AndroidJavaObject>("get", new object[] { 0 });
+                return firstEntry.Get<long>("score");
             }
         }
         return 0;
