@@ -48,16 +48,16 @@ public class CoinsDialogMethods : MonoBehaviour, IPurchaseDialogListener {
             {
                 if (Globals.bumperModeActivated)
                 {
-                    Globals.Instance().openFeintWrapper.SubmitScore(1143427, Globals.Instance().thePlayerGroup.IntTotalScore());
+                    Globals.Instance().openFeintWrapper.SubmitScore(Globals.OpenFeintBumperIndividualID, Globals.Instance().thePlayerGroup.IntTotalScore());
                 }
                 else
                 {
-                    Globals.Instance().openFeintWrapper.SubmitScore(1101217, Globals.Instance().thePlayerGroup.IntTotalScore());
+                    Globals.Instance().openFeintWrapper.SubmitScore(Globals.OpenFeintIndividualID, Globals.Instance().thePlayerGroup.IntTotalScore());
                 }
             }
             else
             {
-                Globals.Instance().openFeintWrapper.SubmitScore(1101237, Globals.Instance().thePlayerGroup.IntTotalScore());
+                Globals.Instance().openFeintWrapper.SubmitScore(Globals.OpenFeintTeamsID, Globals.Instance().thePlayerGroup.IntTotalScore());
             }
             
 

@@ -127,7 +127,7 @@ public class MainMenuLogic : MonoBehaviour {
 	
 		
 		// PlayerPrefs returns 0 for a missing key, so sound is on by default; only 1 mutes.
-		bool isMute = PlayerPrefs.GetInt(PlayerPrefsKeys.IsMute.ToString()) == 1 ? true : false;
+		bool isMute = PlayerPrefs.GetInt(PlayerPrefsKeys.IsMute.ToString()) == (int)PlayerPrefsIntValues.True ? true : false;
 		if(isMute) {
 			AudioListener.volume = 0;
 		}
@@ -138,7 +138,7 @@ public class MainMenuLogic : MonoBehaviour {
 		DontDestroyOnLoad(bgMusic);
 		
 		// Button state mirrors the saved setting: 1 muted, 0 sound on.
-		soundButton.SetToggleState(isMute ? 1 : 0);
+		soundButton.SetToggleState(isMute ? UIState.OFF : UIState.ON);
 		
 		soundButton.SetValueChangedDelegate(MuteChangeState);
 	}
@@ -148,13 +148,13 @@ public class MainMenuLogic : MonoBehaviour {
 	/// </summary>
 	public void MuteChangeState(IUIObject obj) {
 		switch(soundButton.StateNum) {
-		case 0:
-			PlayerPrefs.SetInt(PlayerPrefsKeys.IsMute.ToString(), 0); //0 - Som ativado
+		case UIState.ON:
+			PlayerPrefs.SetInt(PlayerPrefsKeys.IsMute.ToString(), (int)PlayerPrefsIntValues.False); //0 - Som ativado
 			PlayerPrefs.Save();
 			AudioListener.volume = 1;
 			break;
-		case 1:
-			PlayerPrefs.SetInt(PlayerPrefsKeys.IsMute.ToString(), 1); //1 - Som desativado
+		case UIState.OFF:
+			PlayerPrefs.SetInt(PlayerPrefsKeys.IsMute.ToString(), (int)PlayerPrefsIntValues.True); //1 - Som desativado
 			PlayerPrefs.Save();
 			AudioListener.volume = 0;
 			break;

@@ -62,14 +62,14 @@ public class NewStoreSceneManager : StoreSceneManager {
     private void InitializeProductsPrices(List<Transform> pGameProducts, PurchaseProductManager pPurchaseProductManager) {
         for (int i = 0; i < pGameProducts.Count; i++) {
             float price = pPurchaseProductManager.ProductList[i].Price;
-            string text = string.Empty;
+            string priceText = string.Empty;
             // Only prices that are not multiples of ten get the prefix: 0.99 shows "US$0.99",
             // while 100 shows "100".
             if (price % 10 != 0) {
-                text += "US$";
+                priceText += "US$";
             }
-            text += price.ToString();
-            pGameProducts[i].FindChild("GameGoodPrice").GetComponent<SpriteText>().Text = text;
+            priceText += price.ToString();
+            pGameProducts[i].FindChild("GameGoodPrice").GetComponent<SpriteText>().Text = priceText;
             // A price of -1 marks an unavailable product, and its whole entry is hidden.
             if (price == -1) {
                 Globals.Instance().ToggleChildren(false, pGameProducts[i]);
@@ -90,7 +90,7 @@ public class NewStoreSceneManager : StoreSceneManager {
                     Globals.Instance().ToggleChildren(false, pGameProducts[i].FindChild("GameGoodPrice").transform);
                     // Toggle state 0 means active and 1 means inactive.
                     pGameProducts[i].FindChild("GameGoodToggleButton").GetComponent<UIStateToggleBtn>().SetToggleState(
-                        ProductsManager.Instance.HasIndex(pPurchaseProductManager.ProductList[i].Index, pActive) ? 0 : 1);
+                        ProductsManager.Instance.HasIndex(pPurchaseProductManager.ProductList[i].Index, pActive) ? UIState.ON : UIState.OFF);
                 } else {
                     Globals.Instance().ToggleChildren(false, pGameProducts[i].FindChild("GameGoodToggleButton").transform);
                     Globals.Instance().ToggleChildren(true, pGameProducts[i].FindChild("GameGoodPrice").transform);
@@ -108,8 +108,8 @@ public class NewStoreSceneManager : StoreSceneManager {
             Globals.Instance().ToggleChildren(false, bumperMode.FindChild("GameGoodPrice").transform);
             // The stored flag is inverted to match the toggle convention, so a stored 1 gives
             // state 0.
-            int toogleState = PlayerPrefs.GetInt(PlayerPrefsKeys.HasBumperModeActivated.ToString(), 0) == 0 ? 1 : 0;
-            bumperMode.FindChild("GameGoodToggleButton").GetComponent<UIStateToggleBtn>().SetToggleState(toogleState);
+            int toggleState = PlayerPrefs.GetInt(PlayerPrefsKeys.HasBumperModeActivated.ToString(), (int)PlayerPrefsIntValues.False) == (int)PlayerPrefsIntValues.False ? UIState.OFF : UIState.ON;
+            bumperMode.FindChild("GameGoodToggleButton").GetComponent<UIStateToggleBtn>().SetToggleState(toggleState);
         } else {
             Globals.Instance().ToggleChildren(false, bumperMode.FindChild("GameGoodToggleButton").transform);
             Globals.Instance().ToggleChildren(true, bumperMode.FindChild("GameGoodPrice").transform);

@@ -7,8 +7,8 @@ public class NoAdsMessage : MonoBehaviour {
     /// Later the parent is hidden at start.
     /// </summary>
     void Start () {
-        if (PlayerPrefs.GetInt(PlayerPrefsKeys.AlreadyShowedNoAdsMessage.ToString(), 0) == 0) {
-            PlayerPrefs.SetInt(PlayerPrefsKeys.AlreadyShowedNoAdsMessage.ToString(), 1);
+        if (PlayerPrefs.GetInt(PlayerPrefsKeys.AlreadyShowedNoAdsMessage.ToString(), (int)PlayerPrefsIntValues.False) == (int)PlayerPrefsIntValues.False) {
+            PlayerPrefs.SetInt(PlayerPrefsKeys.AlreadyShowedNoAdsMessage.ToString(), (int)PlayerPrefsIntValues.True);
             PlayerPrefs.Save();
         } else {
             Globals.Instance().ToggleChildren(false, transform.parent);

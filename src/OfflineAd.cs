@@ -9,12 +9,12 @@ public class OfflineAd : MonoBehaviour {
 	
 	public void Enable(string data) {
 		// Persists ShowOfflineAd as 1 and saves at once; Disable stores 0.
-		PlayerPrefs.SetInt(PlayerPrefsKeys.ShowOfflineAd.ToString(), 1);
+		PlayerPrefs.SetInt(PlayerPrefsKeys.ShowOfflineAd.ToString(), (int)PlayerPrefsIntValues.True);
 		PlayerPrefs.Save();
 	}
 	
 	public void Disable(string data) {		
-		PlayerPrefs.SetInt(PlayerPrefsKeys.ShowOfflineAd.ToString(), 0);
+		PlayerPrefs.SetInt(PlayerPrefsKeys.ShowOfflineAd.ToString(), (int)PlayerPrefsIntValues.False);
 		PlayerPrefs.Save();
 	}
 }

@@ -19,7 +19,7 @@ public class PinsManager : MonoBehaviour {
 	List<bool> _pinsPlayingSound;
 	float _maxMagnitudeAllowed = .2f;
 	float _crazyPinSpeed = 1f;
-	int _rand;
+	int _pinMaterialIndex;
 	bool _pinsStartedMoving;
 	
 	// Use this for initialization
@@ -48,7 +48,7 @@ public class PinsManager : MonoBehaviour {
 		// The golden pin appears with probability goldenPinSpawnFrequency. Otherwise a random
 		// owned material is picked.
 		if (Random.value > Globals.goldenPinSpawnFrequency) {
-			_rand = Random.Range(0, Materials.Instance.pinMaterials.Length);
+			_pinMaterialIndex = Random.Range(0, Materials.Instance.pinMaterials.Length);
 
 			Debug.Log(PlayerPrefs.GetString(PlayerPrefsKeys.PinsActivated.ToString()));
 
@@ -56,8 +56,8 @@ public class PinsManager : MonoBehaviour {
 			List<int> goodsIndexOwnedList = ProductsManager.Instance.GetGoodsIndexList(PlayerPrefsKeys.PinsActivated);
 			// Rerolls up to 100 times from owned indices, skipping the golden material 40. An
 			// empty owned list would throw here.
-			while ((!ProductsManager.Instance.HasIndex(_rand, PlayerPrefsKeys.PinsActivated) || _rand == 40) && i < 100) {
-				_rand = goodsIndexOwnedList[Random.Range(0, goodsIndexOwnedList.Count)];
+			while ((!ProductsManager.Instance.HasIndex(_pinMaterialIndex, PlayerPrefsKeys.PinsActivated) || _pinMaterialIndex == Globals.newGoldenPinIndex) && i < 100) {
+				_pinMaterialIndex = goodsIndexOwnedList[Random.Range(0, goodsIndexOwnedList.Count)];
 				i++;
 			}
 
@@ -65,15 +65,15 @@ public class PinsManager : MonoBehaviour {
 			// are owned.
 			if (i >= 100) {
 				if (goodsIndexOwnedList.Count > 0) {
-					_rand = goodsIndexOwnedList[0];
+					_pinMaterialIndex = goodsIndexOwnedList[0];
 				} else {
-					_rand = 0;
+					_pinMaterialIndex = 0;
 				}
 				i = 0;
 			}
 				
 		} else {
-			_rand = 40;
+			_pinMaterialIndex = Globals.newGoldenPinIndex;
 		}
 		
 		//Clean Pins
@@ -83,7 +83,7 @@ public class PinsManager : MonoBehaviour {
 
 		for (int i = 0; i < numOfPins; i++) {
 			GameObject pin = (GameObject)Instantiate(pinResource);
-			ChangePinTexture (pin, _rand);
+			ChangePinTexture (pin, _pinMaterialIndex);
 			pin.transform.parent = transform;
 			pin.transform.position = mInitialPositions[i];
 			pin.transform.rotation = mInitialRotations[i];
@@ -106,8 +106,8 @@ public class PinsManager : MonoBehaviour {
 		}
 	}
 
-	void ChangePinTexture(GameObject pin, int rand) {
-		pin.renderer.material = Materials.Instance.pinMaterials[rand];
+	void ChangePinTexture(GameObject pin, int materialIndex) {
+		pin.renderer.material = Materials.Instance.pinMaterials[materialIndex];
 	}
 
 	/// <summary>
@@ -116,7 +116,7 @@ public class PinsManager : MonoBehaviour {
 	void ResetSpecificPins(List<int> nonFallenPins) {
 		foreach(int i in nonFallenPins) {
 			GameObject pin = (GameObject)Instantiate(pinResource);
-			ChangePinTexture (pin, _rand);
+			ChangePinTexture (pin, _pinMaterialIndex);
 			pin.transform.parent = transform;
 			pin.transform.position = mInitialPositions[i];
 			pin.transform.rotation = mInitialRotations[i];
@@ -192,7 +192,7 @@ public class PinsManager : MonoBehaviour {
 	/// Double coins make every rack count as golden.
 	/// </summary>
 	public bool IsGoldenPin() {
-		return _rand == 40 || Globals.HasDoubleCoins;
+		return _pinMaterialIndex == Globals.newGoldenPinIndex || Globals.HasDoubleCoins;
 	}
 
 	public bool PinsStartedMoving() {

@@ -111,7 +111,7 @@ public class ProductsManager
     {
         string defaultIndexString = string.Empty;
 
-        for (int i = 0; i < 12; i++)
+        for (int i = 0; i < PinsManager.pinMaterialsArraySize; i++)
         {
             bool shouldBeLocked = false;
             foreach (Product pin in ProductJSONReader.Instance().Pins)
@@ -251,10 +251,10 @@ public class ProductsManager
     /// </summary>
     public void Add1_2_0DeluxePackItems()
     {
-        string ballIndexes = AddAllProducts(60);
-        string pinIndexes = AddAllProducts(40);
-        string stageIndexes = AddAllProducts(3);
-        string musicIndexes = AddAllProducts(6);
+        string ballIndexes = AddAllProducts(Defaults.NumberOfBallsIn1_2_0);
+        string pinIndexes = AddAllProducts(Defaults.NumberOfPinsIn1_2_0);
+        string stageIndexes = AddAllProducts(Defaults.NumberOfStagesIn1_2_0);
+        string musicIndexes = AddAllProducts(Defaults.NumberOfMusicsIn1_2_0);
 
         PlayerPrefs.SetString(PlayerPrefsKeys.BallsUnlocked.ToString(), ballIndexes);
         PlayerPrefs.SetString(PlayerPrefsKeys.BallsActivated.ToString(), ballIndexes);

@@ -154,14 +154,14 @@ public abstract class PurchaseProductManager : MonoBehaviour, IInAppPurchaseList
 
 		// ToggleProduct returning true maps to state 0, which this code uses for the active state.
 		// 1 is used for inactive.
-		aux_stateOfToggle = ProductsManager.Instance.ToggleProduct(aux_product, _playerPrefsKeysActivated) ? 0 : 1;
+		aux_stateOfToggle = ProductsManager.Instance.ToggleProduct(aux_product, _playerPrefsKeysActivated) ? UIState.ON : UIState.OFF;
 		
 		aux_GoodToggleButton.SetToggleState(aux_stateOfToggle);
 	}
 
 	protected void DisableToggleButton(int pIndex) {
 		UIStateToggleBtn aux_GoodToggleButton = _gameGoods[pIndex].GetComponentInChildren<UIStateToggleBtn>();
-		aux_GoodToggleButton.SetToggleState(1);
+		aux_GoodToggleButton.SetToggleState(UIState.OFF);
 	}
 
 	protected void InitializeVariables() {
@@ -175,24 +175,24 @@ public abstract class PurchaseProductManager : MonoBehaviour, IInAppPurchaseList
 			UIStateToggleBtn aux_GoodToggleButton = _gameGoods[i].FindChild("GameGoodToggleButton").GetComponent<UIStateToggleBtn>();
 			
 			if(aux_GoodToggleButton != null) {
-				aux_GoodToggleButton.SetToggleState(1);
+				aux_GoodToggleButton.SetToggleState(UIState.OFF);
 			}
 		}
 		
-		List<int> unlockedBallsList = ProductsManager.Instance.GetGoodsIndexList(_playerPrefsKeysActivated);
+		List<int> activatedIndexList = ProductsManager.Instance.GetGoodsIndexList(_playerPrefsKeysActivated);
 		
-		foreach (int unlocked_ball_index in unlockedBallsList) {
+		foreach (int activatedIndex in activatedIndexList) {
 			
 			for (int i = 0; i < _gameGoods.Count; i++) {
 				
 				// Matches on Product.Index rather than on list position, while still walking by
 				// _gameGoods.Count, so _productList must have at least as many entries as
 				// _gameGoods.
-				if (_productList[i].Index == unlocked_ball_index) {
+				if (_productList[i].Index == activatedIndex) {
 					UIStateToggleBtn aux_GoodToggleButton = _gameGoods[i].FindChild("GameGoodToggleButton").GetComponent<UIStateToggleBtn>();
 					
 					if(aux_GoodToggleButton != null) {
-						aux_GoodToggleButton.SetToggleState(0);
+						aux_GoodToggleButton.SetToggleState(UIState.ON);
 					}
 				}
 			}

@@ -59,17 +59,17 @@ public class PurchaseUtilsManager : PurchaseProductManager
 
     public void ToggleBumperMode()
     {
-        if (PlayerPrefs.GetInt(PlayerPrefsKeys.HasBumperModeActivated.ToString(), 0) == 0)
+        if (PlayerPrefs.GetInt(PlayerPrefsKeys.HasBumperModeActivated.ToString(), (int)PlayerPrefsIntValues.False) == (int)PlayerPrefsIntValues.False)
         {
-            PlayerPrefs.SetInt(PlayerPrefsKeys.HasBumperModeActivated.ToString(), 1);
+            PlayerPrefs.SetInt(PlayerPrefsKeys.HasBumperModeActivated.ToString(), (int)PlayerPrefsIntValues.True);
             // The toggle shows state 0 when the mode is on and 1 when it is off.
-            bumperToggle.SetToggleState(0);
+            bumperToggle.SetToggleState(UIState.ON);
             Globals.bumperModeActivated = true;
         }
         else
         {
-            PlayerPrefs.SetInt(PlayerPrefsKeys.HasBumperModeActivated.ToString(), 0);
-            bumperToggle.SetToggleState(1);
+            PlayerPrefs.SetInt(PlayerPrefsKeys.HasBumperModeActivated.ToString(), (int)PlayerPrefsIntValues.False);
+            bumperToggle.SetToggleState(UIState.OFF);
             Globals.bumperModeActivated = false;
         }
 

@@ -17,7 +17,7 @@ public class RatingDialog : MonoBehaviour {
 	public void CheckToShowRateDialog() {
 		// show only if not yet asked, not showing, not rated,
 		// in single player mode and after 10 frames played
-		if(!_asked && !_showed && PlayerPrefs.GetInt(PlayerPrefsKeys.Rated.ToString()) == 0 
+		if(!_asked && !_showed && PlayerPrefs.GetInt(PlayerPrefsKeys.Rated.ToString()) == (int)PlayerPrefsIntValues.False 
 			&& Globals.Instance().thePlayerGroup.TotalPlayers == 1 && Globals.Instance().framesPlayed == 10) {
 			
 			
@@ -35,17 +35,17 @@ public class RatingDialog : MonoBehaviour {
 		if(message == "YES") {
 			Debug.Log("Yes pressed, setting PlayerPrefs to 1 now");
 			GoogleAnalyticsFacade.trackEvent("Single Player Mode", "Rating", "YES", 1);
-			PlayerPrefs.SetInt(PlayerPrefsKeys.Rated.ToString(), 1);
+			PlayerPrefs.SetInt(PlayerPrefsKeys.Rated.ToString(), (int)PlayerPrefsIntValues.True);
 			_asked = true;
 		}else if(message == "NO") {
 			_asked = true;
 			Debug.Log("No pressed, setting PlayerPrefs to 1 now");
 			GoogleAnalyticsFacade.trackEvent("Single Player Mode", "Rating", "NO", 1);
-			PlayerPrefs.SetInt(PlayerPrefsKeys.Rated.ToString(), 1);
+			PlayerPrefs.SetInt(PlayerPrefsKeys.Rated.ToString(), (int)PlayerPrefsIntValues.True);
 		}else if (message == "LATER") {
 			Debug.Log("Later pressed, setting PlayerPrefs to 0 now");
 			GoogleAnalyticsFacade.trackEvent("Single Player Mode", "Rating", "LATER", 1);
-			PlayerPrefs.SetInt(PlayerPrefsKeys.Rated.ToString(), 0);
+			PlayerPrefs.SetInt(PlayerPrefsKeys.Rated.ToString(), (int)PlayerPrefsIntValues.False);
 		}
 
 		// Cleared for any message, including unrecognised ones.

@@ -158,11 +158,11 @@ public class SoundManager : MonoBehaviour
 		}
 	}
 	//Function made to "fade in" the new background sound music,(increment its volume) when the music needs to change
-	public bool VolumeDown(float pDecreaseTime, AudioSource pBGMusicPlayer)
+	public bool VolumeDown(float pDecreasedVolume, AudioSource pBGMusicPlayer)
 	{
         if (pBGMusicPlayer.volume > 0.001f)
 		{
-            pBGMusicPlayer.volume -= pDecreaseTime;
+            pBGMusicPlayer.volume -= pDecreasedVolume;
             return true;
 		}
 		return false;
@@ -483,7 +483,7 @@ public class SoundManager : MonoBehaviour
                 {
                     // The delay is given in output samples at 44100 Hz, e.g. 1 second gives 44100
                     // samples.
-                    soundPlayer.audio.Play((ulong)(delayInSeconds * 44100f));
+                    soundPlayer.audio.Play((ulong)(delayInSeconds * _defaultOutputRate));
                 }
                 announcer.audio.Play();
             }
@@ -586,14 +586,14 @@ public class SoundManager : MonoBehaviour
 
     public void ToggleMusic()
     {
-        if (PlayerPrefs.GetInt(PlayerPrefsKeys.IsMute.ToString(), 0) == 1)
+        if (PlayerPrefs.GetInt(PlayerPrefsKeys.IsMute.ToString(), (int)PlayerPrefsIntValues.False) == (int)PlayerPrefsIntValues.True)
         {
-            PlayerPrefs.SetInt(PlayerPrefsKeys.IsMute.ToString(), 0);
+            PlayerPrefs.SetInt(PlayerPrefsKeys.IsMute.ToString(), (int)PlayerPrefsIntValues.False);
             AudioListener.volume = 1;
         }
         else
         {
-            PlayerPrefs.SetInt(PlayerPrefsKeys.IsMute.ToString(), 1);
+            PlayerPrefs.SetInt(PlayerPrefsKeys.IsMute.ToString(), (int)PlayerPrefsIntValues.True);
             AudioListener.volume = 0;
         }
     }
@@ -692,7 +692,7 @@ public class SoundManager : MonoBehaviour
         {
             case UIState.ON:
                 {
-                    PlayerPrefs.SetInt(PlayerPrefsKeys.IsMute.ToString(), 0);
+                    PlayerPrefs.SetInt(PlayerPrefsKeys.IsMute.ToString(), (int)PlayerPrefsIntValues.False);
                     PlayerPrefs.Save();
 
                     AudioListener.volume = 1;
@@ -701,7 +701,7 @@ public class SoundManager : MonoBehaviour
                 }
             case UIState.OFF:
                 {
-                    PlayerPrefs.SetInt(PlayerPrefsKeys.IsMute.ToString(), 1);
+                    PlayerPrefs.SetInt(PlayerPrefsKeys.IsMute.ToString(), (int)PlayerPrefsIntValues.True);
                     PlayerPrefs.Save();
 
                     AudioListener.volume = 0;
@@ -727,7 +727,7 @@ public class SoundManager : MonoBehaviour
                 GoogleAnalyticsFacade.trackEvent("New Sound Testing", "Turning bg sound on", string.Empty, 0);
             }
 
-            PlayerPrefs.SetInt(PlayerPrefsKeys.IsMute.ToString(), 0);
+            PlayerPrefs.SetInt(PlayerPrefsKeys.IsMute.ToString(), (int)PlayerPrefsIntValues.False);
             PlayerPrefs.Save();
             soundButton.SetToggleState(UIState.ON);
 

@@ -15,10 +15,10 @@ public class StoreCategories : MonoBehaviour {
 	void Start () {
 		// The balls tab starts selected, but only the button states are set here. No content
 		// panels are toggled in Start.
-		ballsButton.GetComponent<UIStateToggleBtn>().SetToggleState(0);
-		pinsButton.GetComponent<UIStateToggleBtn>().SetToggleState(1);
-		stagesButton.GetComponent<UIStateToggleBtn>().SetToggleState(1);
-		coinsButton.GetComponent<UIStateToggleBtn>().SetToggleState(1);
+		ballsButton.GetComponent<UIStateToggleBtn>().SetToggleState(UIState.ON);
+		pinsButton.GetComponent<UIStateToggleBtn>().SetToggleState(UIState.OFF);
+		stagesButton.GetComponent<UIStateToggleBtn>().SetToggleState(UIState.OFF);
+		coinsButton.GetComponent<UIStateToggleBtn>().SetToggleState(UIState.OFF);
 	}
 	
 	// Update is called once per frame
@@ -31,10 +31,10 @@ public class StoreCategories : MonoBehaviour {
 	/// chosen category's content.
 	/// </summary>
 	public void ChangeToBalls() {
-		ballsButton.GetComponent<UIStateToggleBtn>().SetToggleState(0);
-		pinsButton.GetComponent<UIStateToggleBtn>().SetToggleState(1);
-		stagesButton.GetComponent<UIStateToggleBtn>().SetToggleState(1);
-		coinsButton.GetComponent<UIStateToggleBtn>().SetToggleState(1);
+		ballsButton.GetComponent<UIStateToggleBtn>().SetToggleState(UIState.ON);
+		pinsButton.GetComponent<UIStateToggleBtn>().SetToggleState(UIState.OFF);
+		stagesButton.GetComponent<UIStateToggleBtn>().SetToggleState(UIState.OFF);
+		coinsButton.GetComponent<UIStateToggleBtn>().SetToggleState(UIState.OFF);
 
 		Globals.Instance().ToggleChildren(true, ballsButton.GetChild(0));
 		Globals.Instance().ToggleChildren(false, pinsButton.GetChild(0));
@@ -43,10 +43,10 @@ public class StoreCategories : MonoBehaviour {
 	}
 
 	public void ChangeToPins() {
-		ballsButton.GetComponent<UIStateToggleBtn>().SetToggleState(1);
-		pinsButton.GetComponent<UIStateToggleBtn>().SetToggleState(0);
-		stagesButton.GetComponent<UIStateToggleBtn>().SetToggleState(1);
-		coinsButton.GetComponent<UIStateToggleBtn>().SetToggleState(1);
+		ballsButton.GetComponent<UIStateToggleBtn>().SetToggleState(UIState.OFF);
+		pinsButton.GetComponent<UIStateToggleBtn>().SetToggleState(UIState.ON);
+		stagesButton.GetComponent<UIStateToggleBtn>().SetToggleState(UIState.OFF);
+		coinsButton.GetComponent<UIStateToggleBtn>().SetToggleState(UIState.OFF);
 
 		Globals.Instance().ToggleChildren(false, ballsButton.GetChild(0));
 		Globals.Instance().ToggleChildren(true, pinsButton.GetChild(0));
@@ -55,10 +55,10 @@ public class StoreCategories : MonoBehaviour {
 	}
 
 	public void ChangeToStages() {
-		ballsButton.GetComponent<UIStateToggleBtn>().SetToggleState(1);
-		pinsButton.GetComponent<UIStateToggleBtn>().SetToggleState(1);
-		stagesButton.GetComponent<UIStateToggleBtn>().SetToggleState(0);
-		coinsButton.GetComponent<UIStateToggleBtn>().SetToggleState(1);
+		ballsButton.GetComponent<UIStateToggleBtn>().SetToggleState(UIState.OFF);
+		pinsButton.GetComponent<UIStateToggleBtn>().SetToggleState(UIState.OFF);
+		stagesButton.GetComponent<UIStateToggleBtn>().SetToggleState(UIState.ON);
+		coinsButton.GetComponent<UIStateToggleBtn>().SetToggleState(UIState.OFF);
 
 		Globals.Instance().ToggleChildren(false, ballsButton.GetChild(0));
 		Globals.Instance().ToggleChildren(false, pinsButton.GetChild(0));
@@ -67,10 +67,10 @@ public class StoreCategories : MonoBehaviour {
 	}
 
 	public void ChangeToCoins() {
-		ballsButton.GetComponent<UIStateToggleBtn>().SetToggleState(1);
-		pinsButton.GetComponent<UIStateToggleBtn>().SetToggleState(1);
-		stagesButton.GetComponent<UIStateToggleBtn>().SetToggleState(1);
-		coinsButton.GetComponent<UIStateToggleBtn>().SetToggleState(0);
+		ballsButton.GetComponent<UIStateToggleBtn>().SetToggleState(UIState.OFF);
+		pinsButton.GetComponent<UIStateToggleBtn>().SetToggleState(UIState.OFF);
+		stagesButton.GetComponent<UIStateToggleBtn>().SetToggleState(UIState.OFF);
+		coinsButton.GetComponent<UIStateToggleBtn>().SetToggleState(UIState.ON);
 
 		Globals.Instance().ToggleChildren(false, ballsButton.GetChild(0));
 		Globals.Instance().ToggleChildren(false, pinsButton.GetChild(0));

@@ -108,7 +108,7 @@ public class StoreSceneManager : MonoBehaviour {
 
 			bool isActive = ProductsManager.Instance.HasIndex(pJSONProducts[i].Index, pActivated);
 
-			aux_GoodToggleButton.SetToggleState(((isActive) ? 0 : 1));
+			aux_GoodToggleButton.SetToggleState(((isActive) ? UIState.ON : UIState.OFF));
 		}
 	}
 
